@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Threading;
 using System.IO;
-using RenveNex.ConfigurationReaderWriter;
+using static RenveNex.ConfigurationReaderWriter;
 using System.Drawing.Imaging;
 using System.Diagnostics;
 

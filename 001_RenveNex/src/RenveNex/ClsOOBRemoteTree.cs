@@ -9,7 +9,6 @@ using System.Xml;
 using System.Xml.XPath;
 using System.ComponentModel;
 using System.Linq;
-using AccountCheckModule;
 using System.Management;
 using Aga.Controls.Tree;
 
@@ -1079,7 +1078,7 @@ namespace RenveNex
                         {
                             dbFileSize = Convert.ToDouble(strFileSize);
                             //format it to KB,MB,GB or TB
-                            strFileSize = AccountCheckModule.IDSQuotaCalculation.CalculateProperSize(dbFileSize, 0);
+                            strFileSize = IDSQuotaCalculation.CalculateProperSize(dbFileSize, 0);
                         }
                         catch (Exception exp)
                         {

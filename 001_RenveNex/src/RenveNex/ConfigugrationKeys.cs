@@ -64,7 +64,8 @@ namespace RenveNex
             /// <summary>
             /// Add new keys after this one so earlier members keep their numbers.
             /// </summary>
-            DefaultDownloadLocation
+            DefaultDownloadLocation,
+            Select_iBackup_Path
 		}
 
 		#endregion

@@ -13,7 +13,6 @@ using System.Collections.Generic;
 using System.Management;
 using Microsoft.Win32;
 using System.Security.Principal;
-using SHDocVw;
 
 namespace RenveNex
 {

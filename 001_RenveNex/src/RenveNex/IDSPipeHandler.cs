@@ -10,9 +10,7 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using System.Web;
 using FacebookAPI;
-using RenveNex.ConfigurationReaderWriter;
-using BriveDor.Util;
-using BriveDor.Parsers;
+using static RenveNex.ConfigurationReaderWriter;
 
 namespace RenveNex
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using RenveNex;
-using ConfigurationReaderWriter;
 
 namespace RenveNex
 {

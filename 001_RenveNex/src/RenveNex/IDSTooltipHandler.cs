@@ -2,11 +2,9 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
-using ConfigurationReaderWriter;
 using System.Diagnostics;
 using System.ServiceProcess;
 using System.Management;
-using SettingReaderWriter;
 using System.Security.Cryptography;
 
 

@@ -1,5 +1,5 @@
 namespace RenveNex{
-    using RenveNex.ConfigurationReaderWriter;
+    using static RenveNex.ConfigurationReaderWriter;
 
     using System.Windows.Forms;
     internal class Loginformfunctionality

@@ -8,7 +8,7 @@ using System.ComponentModel;
 using System.Drawing;
 
 using RenveNex.Properties;
-using ConfigurationReaderWriter;
+using static RenveNex.ConfigurationReaderWriter;
 using System.Net.NetworkInformation;
 
 #endregion

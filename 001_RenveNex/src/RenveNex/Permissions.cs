@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using System.Threading;
 
-using ConfigurationReaderWriter;
 
 
 

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Linq;
 using System.Diagnostics;
 using System.IO;
-using ConfigurationReaderWriter;
 using Shell32;
 
 namespace RenveNex
