@@ -89,7 +89,7 @@ namespace RenveNex
                         {
                             // Every other process with this name is ended. The current one is
                             // skipped by comparing Ids.
-                            Process[] processes = Process.GetProcessesByName("JalsaRel");
+                            Process[] processes = Process.GetProcessesByName("RenveNex");
                             for (int i = 0; (i < processes.Length); i++)
                             {
                                 if (Process.GetCurrentProcess().Id != (processes[i]).Id)

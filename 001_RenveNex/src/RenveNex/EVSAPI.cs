@@ -133,11 +133,12 @@ namespace RenveNex
                     }
                 }
 
-                CurrentUserId = EncryptionDecryption.Decrypt(ConfigurationReaderWriter.AuthorizationConfigurationReaderWriter.GetUserId(CurrentUserId)).Trim();
+                string CommonUserId = CurrentUserId;
+                CurrentUserId = ConfigurationReaderWriter.AuthorizationConfigurationReaderWriter.GetUserId(CommonUserId).Trim();
                 if (CurrentUserId == "" || CurrentUserId == ConfigugrationKeys.NoFileorKey.ToString())
                 {
-                    ConfigurationReaderWriter.AuthorizationConfigurationReaderWriter.WriteUserId(EncryptionDecryption.Encrypt(ConfigurationReaderWriter.CommonSettingsConfigurationReaderWriter.GetUserID()));
-                    CurrentUserId = EncryptionDecryption.Decrypt(ConfigurationReaderWriter.AuthorizationConfigurationReaderWriter.GetUserId(CurrentUserId)).Trim();
+                    ConfigurationReaderWriter.AuthorizationConfigurationReaderWriter.WriteUserId(CommonUserId);
+                    CurrentUserId = ConfigurationReaderWriter.AuthorizationConfigurationReaderWriter.GetUserId(CommonUserId).Trim();
                 }
 
                 Password = ConfigurationReaderWriter.AuthorizationConfigurationReaderWriter.GetPassword(CurrentUserId);
@@ -223,7 +224,7 @@ namespace RenveNex
             }
         }
 
-        private static void offlineTimer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
+        internal static void offlineTimer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
             bool isloginformvisible = false;
             FormCollection fcollection = Application.OpenForms;
@@ -1059,6 +1060,9 @@ namespace RenveNex
 
                             getServerErrors = Properties.Resources.Message190;
                             return null;
+                        default:
+                            getServerErrors = ServerAddress["desc"];
+                            return null;
                     }
                 }
             }
@@ -1245,7 +1249,7 @@ namespace RenveNex
             TcpClient tcp = null;
             try
             {
-                tcp = new TcpClient("203.0.113.10", 443);
+                tcp = new TcpClient(Environment.GetEnvironmentVariable("RENVENEX_NET_CHECK_HOST") ?? "203.0.113.10", 443);
             }
             catch (Exception)
             {
