@@ -1336,14 +1336,14 @@ namespace RenveNex
 
             ConfigurationReaderWriter.PersonalSettingsConfigurationReaderWriter.WritebandwidthForSystemNotinUse(Credentials.userID, bandwidthForSystemNotinUse);
             TraceWriter.WriteInformativeTrace(@"BandwidthForSystemNotinUse in settings config file: " + bandwidthForSystemNotinUse);
-            lines = new[] { bandwidthForSysteminUse };
+            lines = new[] { bandwidthForSystemNotinUse };
 
             if (Directory.Exists(PathOfConfigFiles.ApplicationdataFolder + userid + "\\") == false)
             {
                 Directory.CreateDirectory(PathOfConfigFiles.ApplicationdataFolder + userid + "\\");
             }
-            // The bandwidth file is written only while sync is not paused. It holds the in-use
-            // bandwidth value.
+            // The bandwidth file is written only while sync is not paused. It holds the not-in-use
+            // bandwidth value, as Resume writes it.
             if (PauseResume.pausedState == false)
                 File.WriteAllLines(PathOfConfigFiles.ApplicationdataFolder + userid + "\\" + CommonValues.backupBW, lines);
             TraceWriter.WriteInformativeTrace(@"Changed Backup bandwidth file For System not in Use: " + bandwidthForSysteminUse);
