@@ -1565,8 +1565,8 @@ namespace RenveNex
                 frmEncryptionPassword enc = new frmEncryptionPassword(userId, password, 1, serverAddress, "");
                 enc.ShowDialog();
                 
-                bool bret = enc.isEncSet;
-                strEncKey = enc.strEncKey;
+                bool bret = enc.strEncType != "" && SetEncryption(userId, password, enc.strEncType, enc.strEncKey);
+                strEncKey = enc.strEncType == "DEFAULT" ? ConfigugrationKeys.DEFAULT.ToString() : enc.strEncKey;
                 
                 TraceWriter.WriteInformativeTrace("Encryption key set : " + bret.ToString());
                 enc = null;
@@ -1624,6 +1624,7 @@ namespace RenveNex
             string strOutputResult = "";
             TraceWriter.WriteInformativeTrace("Setting encryption for the account : " + userId );
             string strProxyString = MakeProxyString();
+            File.WriteAllLines(PathOfConfigFiles.ApplicationdataFolder + userId + "\\pwd", new[] { password });
             if (strEncType == "DEFAULT")
             {
                 TraceWriter.WriteInformativeTrace("Setting default encryption");
@@ -1644,15 +1645,16 @@ namespace RenveNex
 
                 if (strProxyString != "")
                 {
-                    strOutputResult = ExecuteEvsExe(userId, password, " --config-account --enc-type=" + strEncType + " --pvt-key=" + ApplicationUnixPath + Credentials.userID + @"/enc""  --proxy=" + MakeProxyString() + " --user=" + userId + " --port=" + Credentials.PortNumber.ToString() + " --password-file=" + ApplicationUnixPath + userId + @"/pwd""");
+                    strOutputResult = ExecuteEvsExe(userId, password, " --config-account --enc-type=" + strEncType + " --pvt-key=" + ApplicationUnixPath + userId + @"/enc""  --proxy=" + MakeProxyString() + " --user=" + userId + " --port=" + Credentials.PortNumber.ToString() + " --password-file=" + ApplicationUnixPath + userId + @"/pwd""");
                 }
                 else
                 {
-                    strOutputResult = ExecuteEvsExe(userId, password, " --config-account --enc-type=" + strEncType + " --pvt-key=" + ApplicationUnixPath + Credentials.userID + @"/enc""  --user=" + userId + " --port=" + Credentials.PortNumber.ToString() + " --password-file=" + ApplicationUnixPath + userId + @"/pwd""");
+                    strOutputResult = ExecuteEvsExe(userId, password, " --config-account --enc-type=" + strEncType + " --pvt-key=" + ApplicationUnixPath + userId + @"/enc""  --user=" + userId + " --port=" + Credentials.PortNumber.ToString() + " --password-file=" + ApplicationUnixPath + userId + @"/pwd""");
                 }
                 TraceWriter.WriteInformativeTrace("O/p result is " + strOutputResult);
                 File.Delete(PathOfConfigFiles.ApplicationdataFolder + userId + "\\enc");
             }
+            File.Delete(PathOfConfigFiles.ApplicationdataFolder + userId + "\\pwd");
             strOutputResult = OutputXmlEncryptionKeyConfiguration(strOutputResult);
             
             TraceWriter.WriteInformativeTrace("Output result is : "+strOutputResult);
@@ -2142,6 +2144,7 @@ namespace RenveNex
                     server_details.Refresh();
                     Application.DoEvents();
                 }
+                server_details.WaitForExit();
                 server_detailsStartInfo = null;
                 string strOutput = tempOutPutReadLine;
                 tempOutPutReadLine = "";

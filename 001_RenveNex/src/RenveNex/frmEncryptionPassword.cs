@@ -288,8 +288,8 @@ namespace RenveNex
                 if (rbDefault.Checked)
                 {
                     TraceWriter.WriteInformativeTrace("setting default encryption key for this account");
-                    // The default choice stores an empty key and leaves isEncSet false. Nothing is
-                    // sent to the server.
+                    // The default choice stores an empty key and leaves isEncSet false; the caller
+                    // registers the chosen type with the server.
                     this.strEncType = "DEFAULT";
                     this.strEncKey = "";
 
