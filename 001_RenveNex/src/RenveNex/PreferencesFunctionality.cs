@@ -766,7 +766,7 @@ namespace RenveNex
         public void textBoxserverValidating(TextBox textBoxserver, ErrorProvider errorProviderforPreferences, bool RBManual, FrmPref prefForm)
         {
             // Only manual proxy requires a server. The Tag on prefForm is set to true to mark a
-            // validation error and false when the field is valid or not required.
+            // validation error; a valid field leaves it alone, so an earlier error stands.
             if (RBManual == true)
             {
                 if (textBoxserver.Text.Trim().Length == 0)
@@ -780,14 +780,12 @@ namespace RenveNex
                 else
                 {
                     errorProviderforPreferences.SetError(textBoxserver, "");
-                    prefForm.Tag = false;
                     return;
                 }
             }
             else
             {
                 errorProviderforPreferences.SetError(textBoxserver, "");
-                prefForm.Tag = false;
                 return;
             }
         }
@@ -818,14 +816,12 @@ namespace RenveNex
                 else
                 {
                     errorProviderforPreferences.SetError(textBoxPort, "");
-                    prefForm.Tag = false;
                     return;
                 }
             }
             else
             {
                 errorProviderforPreferences.SetError(textBoxPort, "");
-                prefForm.Tag = false;
                 return;
             }
         }
@@ -856,14 +852,12 @@ namespace RenveNex
                 else
                 {
                     errorProviderforPreferences.SetError(textBoxusername, "");
-                    prefForm.Tag = false;
                     return;
                 }
             }
             else
             {
                 errorProviderforPreferences.SetError(textBoxusername, "");
-                prefForm.Tag = false;
                 return;
             }
         }
@@ -895,14 +889,12 @@ namespace RenveNex
                 else
                 {
                     errorProviderforPreferences.SetError(textBoxpassword, "");
-                    prefForm.Tag = false;
                     return;
                 }
             }
             else
             {
                 errorProviderforPreferences.SetError(textBoxpassword, "");
-                prefForm.Tag = false;
                 return;
             }
         }
@@ -1034,7 +1026,7 @@ namespace RenveNex
 
                     // copyFolderbool holds the worker's copy result at this point. On failure the
                     // old folder is kept and nothing is written to the settings, so the sync path
-                    // stays unchanged.
+                    // stays unchanged, and the backend is started again.
                     if (!copyFolderbool)
                     {
                         TraceWriter.WriteFailureTrace("### Copy files/folder failed to NewRenveNexExplorerPath ### : " + NewRenveNexExplorerPath);
@@ -1042,6 +1034,7 @@ namespace RenveNex
                         frmWaitToTransferFiles.Close();
                         frmWaitToTransferFiles.Dispose();
                         frmWaitToTransferFiles = null;
+                        serviceLogOut.StartService();
                         return false;
                     }
 
