@@ -16,7 +16,7 @@ using System.Text;
 
 namespace RenveNexStubs
 {
-    public class StubStore
+    internal class StubStore
     {
         public static string Root
         {
