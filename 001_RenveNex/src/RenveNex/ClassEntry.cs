@@ -44,10 +44,10 @@ namespace RenveNex
         public ClassEntry(string args)
         {
             BuildTray();
-            pipeServerForReading.MessageReceived += message => trayIcon.ContextMenuStrip.BeginInvoke((Action)(() => IDSPipeHandler.TreatThisMessage(message)));
             listener = new FrmListener();
             listener.CreateControl();
             IntPtr listenerHandle = listener.Handle;
+            pipeServerForReading.MessageReceived += message => listener.BeginInvoke((Action)(() => IDSPipeHandler.TreatThisMessage(message)));
             flagTimer = new Timer { Interval = 500 };
             flagTimer.Tick += (sender, e) => ActOnFlags();
             flagTimer.Start();
@@ -76,7 +76,7 @@ namespace RenveNex
             {
                 TraceWriter.WriteInformativeTrace("Sign-in failed for want of network; retrying when it returns");
                 System.Timers.Timer offlineTimer = new System.Timers.Timer(10000);
-                offlineTimer.SynchronizingObject = trayIcon.ContextMenuStrip;
+                offlineTimer.SynchronizingObject = listener;
                 offlineTimer.Elapsed += EVSAPI.offlineTimer_Elapsed;
                 offlineTimer.Start();
             }

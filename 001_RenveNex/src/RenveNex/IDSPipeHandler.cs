@@ -1480,11 +1480,12 @@ namespace RenveNex
                 return;
             }
              // Starts only when the timer is idle, and restarts the frame sequence from the first
-             // frame. The Elapsed handler is attached on every start. Only IconToggleStop, which
-             // swaps in a new timer, keeps the number of handlers at one.
+             // frame. The Elapsed handler is detached before it is attached, so a timer that was
+             // only disabled keeps one handler.
              if (!IDSPipeHandler.timerForIconToggle.Enabled)
             {
                 IDSPipeHandler.currentIconName = "RenveNex";
+                IDSPipeHandler.timerForIconToggle.Elapsed -= new ElapsedEventHandler(timerForIconToggle_Elapsed);
                 IDSPipeHandler.timerForIconToggle.Elapsed += new ElapsedEventHandler(timerForIconToggle_Elapsed);
                 // 300 ms per frame. The cycle has 8 frames (tray1, an1..an7), so one loop takes
                 // 2.4 s.
