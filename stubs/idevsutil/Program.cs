@@ -230,6 +230,11 @@ namespace RenveNexStubs
         {
             SortedDictionary<int, string> older = OlderVersions(store, path);
             string current = store.Local(path);
+            if (version == CurrentVersion(older) && File.Exists(current))
+            {
+                Console.WriteLine("<item fname=\"" + Attribute(path) + "\" ver=\"" + version + "\"/>");
+                return 0;
+            }
             if (!older.ContainsKey(version) || !File.Exists(current))
             {
                 Console.Error.WriteLine("version " + version + " not found");

@@ -1820,7 +1820,7 @@ namespace RenveNex
                         frmFileVersionList FileVersionList = new frmFileVersionList(strFilePath);
                         if (strFilePath.Contains(strdesktoppath))
                         {
-                            strFilePath = strFilePath.Substring(strFilePath.IndexOf(strFilePath) + strdesktoppath.Length).Trim();
+                            strFilePath = strFilePath.Substring(strFilePath.IndexOf(strdesktoppath) + strdesktoppath.Length).Trim();
                         }
 
                         XmlDocument docVersion = new XmlDocument();
@@ -1896,7 +1896,7 @@ namespace RenveNex
 
                     if (strFilePath.Contains(strdesktoppath))
                     {
-                        strFilePath = "/" + strFilePath.Substring(strFilePath.IndexOf(strFilePath) + strdesktoppath.Length).Replace(Path.GetFileName(strFilePath), "").Replace(@"\", "/").Trim();
+                        strFilePath = "/" + strFilePath.Substring(strFilePath.IndexOf(strdesktoppath) + strdesktoppath.Length).Replace(Path.GetFileName(strFilePath), "").Replace(@"\", "/").Trim();
                     }
                     else
                     {

@@ -291,17 +291,18 @@ namespace RenveNex
                 strFileName.Contains("Delete") || strFileName.Contains("Sync-Delete") ||
                 strFileName.Contains("Rename") || strFileName.Contains("Sync-Rename"))
             {
-                // Out of Box Sync-Up
-                if (strFileName.Contains("Out of Box Sync-Up"))
+                // Out of Box Sync-Up and Out of Box Delete
+                string oobType = strFileName.Contains("Out of Box Sync-Up") ? "Out of Box Sync-Up" : strFileName.Contains("Out of Box Delete") ? "Out of Box Delete" : null;
+                if (oobType != null)
                 {
                     // Return type
                     if (index == 0)
-                        return ("Out of Box Sync-Up");
+                        return (oobType);
                     else
                     {
-                        // "Out of Box Sync-Up" contains spaces, so it is removed as a whole phrase
-                        // instead of being split.
-                        string returnType = strFileName.Replace("Out of Box Sync-Up", "");
+                        // The Out of Box types contain spaces, so the type is removed as a whole
+                        // phrase instead of being split.
+                        string returnType = strFileName.Replace(oobType, "");
                         returnType = returnType.Replace(".txt", "");
                         return returnType.Trim();
                     }

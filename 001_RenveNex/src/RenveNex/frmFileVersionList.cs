@@ -22,11 +22,13 @@ namespace RenveNex
             DataGridView_FileVersion.SortCompare += new DataGridViewSortCompareEventHandler(customSortCompare);
 		}
         /// <summary>
-        /// Rows are ordered by the integer value of the cells, so "10" sorts after "9" rather than
-        /// before it as text would. Every sorted cell must hold text that int.Parse accepts.
+        /// The Version column is ordered by the integer value of the cells, so "10" sorts after
+        /// "9" rather than before it as text would. Other columns keep the grid's own order.
         /// </summary>
         private void customSortCompare(Object sender, DataGridViewSortCompareEventArgs e)
             {
+                if (e.Column.Index != 0)
+                    return;
                 int a = int.Parse(e.CellValue1.ToString());
                 int b = int.Parse(e.CellValue2.ToString());
                 e.SortResult = a.CompareTo(b);
