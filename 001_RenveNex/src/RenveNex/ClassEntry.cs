@@ -196,15 +196,15 @@ namespace RenveNex
             }
         }
 
-        /// <summary>Fills the Out-of-the-Box lists from OFTB.config: the folders and files whose status is not "2".</summary>
+        /// <summary>Fills the Out-of-the-Box lists from OFTB.config: the folders (a folder's key may end in "\") and files whose status is not "2".</summary>
         public static void LoadOOBSelectionList()
         {
             foreach (string entry in ConfigurationReaderWriter.OFTBReaderWriter.GetOFTBFullList(Credentials.userID))
             {
                 string[] parts = entry.Split('|');
                 if (parts.Length < 2 || parts[1] == "2") continue;
-                if (Directory.Exists(parts[0])) FormOutofBoxMain.selectedFolderList[parts[0]] = parts[1];
-                else if (File.Exists(parts[0])) FormOutofBoxMain.selectedFileList[parts[0]] = parts[1];
+                if (Directory.Exists(parts[0]) || parts[0].EndsWith("\\")) FormOutofBoxMain.selectedFolderList[parts[0]] = parts[1];
+                else FormOutofBoxMain.selectedFileList[parts[0]] = parts[1];
             }
         }
 

@@ -99,6 +99,8 @@ namespace RenveNex
         public FrmTour()
         {
             InitializeComponent();
+            pbFinish.Visible = false;
+            lblInfo4_0.Visible = false;
 
 
             // The gradient is sized to the form, so the whole client area must repaint on resize.
@@ -1028,7 +1030,7 @@ namespace RenveNex
             }
             else
             {
-                string myPicturesPath = Environment.GetFolderPath(Environment.SpecialFolder.MyPictures);
+                string myPicturesPath = Environment.GetFolderPath(Environment.SpecialFolder.MyPictures) + "\\";
 
                 if (FormOutofBoxMain.selectedFolderList.ContainsKey(myPicturesPath))
                 {
@@ -1065,7 +1067,7 @@ namespace RenveNex
             }
             else
             {
-                string myMusicPath = Environment.GetFolderPath(Environment.SpecialFolder.MyMusic);
+                string myMusicPath = Environment.GetFolderPath(Environment.SpecialFolder.MyMusic) + "\\";
 
                 if (FormOutofBoxMain.selectedFolderList.ContainsKey(myMusicPath))
                 {
