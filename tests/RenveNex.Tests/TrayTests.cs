@@ -16,10 +16,17 @@ namespace RenveNex.Tests
     {
         private static StubStore trayAccount;
 
-        /// <summary>The program's start: the tray, signed in from the settings of an earlier typed sign-in.</summary>
+        /// <summary>
+        /// The program's start: the tray, signed in from the settings of an earlier typed sign-in.
+        /// Later calls sign the tray's account in again, as other tests sign in other accounts.
+        /// </summary>
         internal static StubStore StartTray()
         {
-            if (trayAccount != null) return trayAccount;
+            if (trayAccount != null)
+            {
+                Assert.True(SignIn(trayAccount) > 0);
+                return trayAccount;
+            }
             trayAccount = Account("traypass", "DEFAULT");
             ServerFile(trayAccount, "/docs/report.txt", "report");
             Assert.True(SignIn(trayAccount) > 0);

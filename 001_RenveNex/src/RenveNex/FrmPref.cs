@@ -138,7 +138,7 @@ namespace RenveNex
 
         private static Label AddLabel(Panel panel, string name, string text, int x, int y, int width)
         {
-            Label label = new Label { Name = name, Text = text, Location = new Point(x, y), Size = new Size(width, 20) };
+            Label label = new Label { Name = name ?? "", Text = text, Location = new Point(x, y), Size = new Size(width, 20) };
             panel.Controls.Add(label);
             return label;
         }
