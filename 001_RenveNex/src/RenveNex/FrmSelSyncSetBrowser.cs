@@ -119,6 +119,7 @@ namespace RenveNex
                     ParentCheckOnMouseDown(node, true);
                 }
             }
+            syncSetBrowserControl._tree.MouseDown -= new MouseEventHandler(_tree_MouseDown);
             syncSetBrowserControl._tree.MouseDown += new MouseEventHandler(_tree_MouseDown);
             #endregion
             #endregion
@@ -255,7 +256,7 @@ namespace RenveNex
                                 
                                 // Appending "\\" to both sides limits the match to whole segments.
                                 // Key Docs\A covers Docs\A and Docs\A\B but not Docs\AB.
-                                if ((selNodeBaseItem.ToString() + "\\").StartsWith(tempPathKey + "\\"))
+                                if ((selNodeBaseItem.ToString() + "\\").StartsWith(Properties.Resources.ProductName + "\\" + tempPathKey + "\\"))
                                 {
                                     // Only statuses "0" and "1" count. An entry with "2" or "3"
                                     // leaves the parent alone.
@@ -763,6 +764,7 @@ namespace RenveNex
                                     }
                                 }
 
+                                changeDone = true;
                                 if (tempStatus == "3")
                                 {
                                     break;

@@ -214,8 +214,10 @@ namespace Aga.Controls.Tree
                 if (property != null)
                 {
                     CheckState state = (CheckState)property.GetValue(node.Tag, null);
-                    ButtonState look = state == CheckState.Checked ? ButtonState.Checked : state == CheckState.Indeterminate ? ButtonState.Checked | ButtonState.Inactive : ButtonState.Normal;
-                    ControlPaint.DrawCheckBox(g, x + 2, top + (RowHeight - CheckBoxSize) / 2, CheckBoxSize, CheckBoxSize, look | ButtonState.Flat);
+                    Rectangle box = new Rectangle(x + 2, top + (RowHeight - CheckBoxSize) / 2, CheckBoxSize, CheckBoxSize);
+                    ControlPaint.DrawCheckBox(g, box, (state == CheckState.Checked ? ButtonState.Checked : ButtonState.Normal) | ButtonState.Flat);
+                    if (state == CheckState.Indeterminate)
+                        g.FillRectangle(SystemBrushes.ControlDarkDark, Rectangle.Inflate(box, -3, -3));
                     x += CheckBoxSize + 6;
                 }
                 Rectangle textBox = new Rectangle(x, top, Math.Max(0, Columns[0].Width - x), RowHeight);
