@@ -107,7 +107,7 @@ namespace RenveNex
 
             if (downLoadSet.Count > 0)
             {
-                if ((textBoxLocation.Text == null) && FrmMessagebox.Show("Select the download location.", "RenveNex", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
+                if ((textBoxLocation.Text == "") && FrmMessagebox.Show("Select the download location.", "RenveNex", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
                 {
                     FolderBrowserDialog saveFileDialog1 = new FolderBrowserDialog();
                     saveFileDialog1.ShowNewFolderButton = true;
@@ -120,7 +120,7 @@ namespace RenveNex
                         ConfigurationReaderWriter.PersonalSettingsConfigurationReaderWriter.WriteDownloadLocation(Credentials.userID, textBoxLocation.Text);
                     }
                 }
-                if (textBoxLocation.Text != null)
+                if (textBoxLocation.Text != "")
                 {
                     // do not restore files to a CD drive
                     DriveInfo[] allDrives = DriveInfo.GetDrives();
@@ -228,6 +228,9 @@ namespace RenveNex
                                     Application.DoEvents();
                                     System.Threading.Thread.Sleep(10);
                                 }
+                                pBoxMin.Visible = true;
+                                labelsubHeader2.Visible = true;
+                                trvOOB.Enabled = true;
                             }
                         }
                         // progress not shown In Search means no items selected hence nothing to restore
@@ -235,8 +238,8 @@ namespace RenveNex
                         {
                             pBoxDownload.Visible = true;
                             pBoxClose.Visible = true;
-                            labelsubHeader2.Visible = false;
-                            pBoxMin.Visible = false;
+                            labelsubHeader2.Visible = true;
+                            pBoxMin.Visible = true;
                             progressBarOFTB.Visible = false;
                             downloadCancel.Visible = false;
                             labelFilescount.Visible = false;
@@ -804,12 +807,11 @@ namespace RenveNex
                             if (stBaseDir != "")
                             {
                                 strItemBaseRemoved = strItem.Replace(stBaseDir, "");
-
-                                if (!filenames.ContainsKey(strItemBaseRemoved))//Add data only if nsormal restore else sid already added
-                                {
-                                    filenames.Add(strItemBaseRemoved, fileSize);
-                                    countOfSize = countOfSize + fileSize;
-                                }
+                            }
+                            if (!filenames.ContainsKey(strItemBaseRemoved))//Add data only if nsormal restore else sid already added
+                            {
+                                filenames.Add(strItemBaseRemoved, fileSize);
+                                countOfSize = countOfSize + fileSize;
                             }
                         }
                     }
@@ -902,7 +904,7 @@ namespace RenveNex
 
             if (allItems.Count > 0)
             {
-                if ((textBoxLocation.Text == null) && FrmMessagebox.Show("Select the download location.", "RenveNex", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
+                if ((textBoxLocation.Text == "") && FrmMessagebox.Show("Select the download location.", "RenveNex", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
                 {
                     FolderBrowserDialog saveFileDialog1 = new FolderBrowserDialog();
                     saveFileDialog1.ShowNewFolderButton = true;
@@ -914,7 +916,7 @@ namespace RenveNex
                         ConfigurationReaderWriter.PersonalSettingsConfigurationReaderWriter.WriteDownloadLocation(Credentials.userID, textBoxLocation.Text);
                     }
                 }
-                if (textBoxLocation.Text != null)
+                if (textBoxLocation.Text != "")
                 {
                     // donot allow user to restore to backup location
                     if (!textBoxLocation.Text.Contains(ConfigurationReaderWriter.PersonalSettingsConfigurationReaderWriter.GetBrivedorExplorerPath(Credentials.userID)))
@@ -956,6 +958,7 @@ namespace RenveNex
                                 Application.DoEvents();
                                 Thread.Sleep(10);
                             }
+                            trvOOB.Enabled = true;
                         }
                         #endregion
                     }
@@ -1071,7 +1074,7 @@ namespace RenveNex
                         {
                             // A duplicate path throws inside Add and is ignored, so the first size
                             // is kept.
-                            SearchedItems.Add(strFilePath, Convert.ToInt64(xn.Attributes["size"].Value));
+                            SearchedItems.Add("/Out of Box/" + strDeviceFolder + "/" + strFilePath, Convert.ToInt64(xn.Attributes["size"].Value));
                         }
                         catch (Exception) { }
                         try

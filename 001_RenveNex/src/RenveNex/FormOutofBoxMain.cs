@@ -54,7 +54,7 @@ namespace RenveNex
             lblSearchInfo = new Label { Name = "lblSearchInfo", Location = new Point(320, 258), Size = new Size(290, 20), ForeColor = Color.Red, Visible = false };
 
             panelRestore = new Panel { Name = "panelRestore", Location = new Point(0, 255), Size = new Size(620, 385) };
-            labelsubHeader2 = new Label { Name = "labelsubHeader2", Text = "Restore from the server: check items, choose a folder, Download.", Location = new Point(10, 28), Size = new Size(600, 20) };
+            labelsubHeader2 = new Label { Name = "labelsubHeader2", Text = "Check items, choose a folder, Download.", Location = new Point(10, 28), Size = new Size(300, 20) };
             lblInfo = new Label { Name = "lblInfo", Text = Properties.Resources.Message217, Location = new Point(10, 5), Size = new Size(300, 20), Font = new Font(Font, FontStyle.Bold) };
             textBoxSearch = new TextBox { Name = "textBoxSearch", Text = Properties.Resources.Message218, Location = new Point(320, 27), Width = 200 };
             pbSearch = PictureButton("pbSearch", "Search", new Point(525, 25), new Size(85, 24), pbSearch_Click);
@@ -136,6 +136,7 @@ namespace RenveNex
         private void RemoveFromSet(bool all)
         {
             bool removed = false;
+            oobViewer.DgSelectedItems.EndEdit();
             foreach (DataGridViewRow row in oobViewer.DgSelectedItems.Rows)
             {
                 if (!all && !Convert.ToBoolean(row.Cells[0].Value)) continue;
@@ -235,11 +236,13 @@ namespace RenveNex
             dgSearch.Rows.Clear();
             remoteTree.Search(textBoxSearch.Text, dgSearch, lblInfo, pbGoBack, lblSearchInfo, labelsubHeader2);
             pbSearchDownload.Visible = pbSearchDelete.Visible = dgSearch.Visible;
+            pbDelete.Visible = pbRename.Visible = !dgSearch.Visible;
         }
 
         private void pbGoBack_Click(object sender, EventArgs e)
         {
             dgSearch.Visible = pbGoBack.Visible = pbSearchDownload.Visible = pbSearchDelete.Visible = false;
+            pbDelete.Visible = pbRename.Visible = true;
             lblInfo.Text = Properties.Resources.Message217;
             labelsubHeader2.Visible = true;
             LoadServerTree();
@@ -248,12 +251,14 @@ namespace RenveNex
         private void pbSearchDownload_Click(object sender, EventArgs e)
         {
             ClsOOBRemoteTree.countOfSize = 0;
+            dgSearch.EndEdit();
             Dictionary<string, long> checkedItems = remoteTree.GetSelectedList(dgSearch);
             remoteTree.DownLoadFromSearch(RestoreControls(), progressBarOFTB, labelFilescount, checkedItems, ClsOOBRemoteTree.countOfSize);
         }
 
         private void pbSearchDelete_Click(object sender, EventArgs e)
         {
+            dgSearch.EndEdit();
             Dictionary<string, long> checkedItems = remoteTree.GetSelectedList(dgSearch);
             if (checkedItems.Count > 0 && FrmMessagebox.Show("Delete the checked files from the server?", Properties.Resources.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 remoteTree.PerformDeleteFromSearchPanel(dgSearch, checkedItems);

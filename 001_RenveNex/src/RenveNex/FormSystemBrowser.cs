@@ -143,10 +143,11 @@ namespace RenveNex
                 }
                 // Contains also catches every path below these folders, e.g. "C:\Program
                 // Files\App\x.dll".
-                if (folderBrowser._tree.CurrentNode.Tag.ToString() == Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) ||
+                // Where the system has no such folders (an empty path), nothing is refused here.
+                if (Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) != "" && (folderBrowser._tree.CurrentNode.Tag.ToString() == Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) ||
                     folderBrowser._tree.CurrentNode.Tag.ToString().Contains(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles)) ||
                     folderBrowser._tree.CurrentNode.Tag.ToString() == (Directory.GetParent(Environment.GetFolderPath(Environment.SpecialFolder.System)).ToString()) ||
-                    folderBrowser._tree.CurrentNode.Tag.ToString().Contains(Directory.GetParent(Environment.GetFolderPath(Environment.SpecialFolder.System)).ToString()))
+                    folderBrowser._tree.CurrentNode.Tag.ToString().Contains(Directory.GetParent(Environment.GetFolderPath(Environment.SpecialFolder.System)).ToString())))
                 {
                     folderBrowser._tree.SelectionChanged -= new EventHandler(_tree_SelectionChanged);
                     folderBrowser._tree.CurrentNode.IsSelected = false;
@@ -363,7 +364,7 @@ namespace RenveNex
                     }
                     // Only the system drive root itself is refused, e.g. "C:\"; folders on it
                     // pass. The dialog stays open after the message.
-                    if (Path.GetPathRoot(Environment.SystemDirectory) == selectedPath)
+                    if (!string.IsNullOrEmpty(Environment.SystemDirectory) && Path.GetPathRoot(Environment.SystemDirectory) == selectedPath)
                     {
                         FrmMessagebox.Show(Properties.Resources.Message230, "RenveNex", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         this.BringToFront();

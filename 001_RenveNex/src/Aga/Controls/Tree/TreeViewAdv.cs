@@ -26,7 +26,7 @@ namespace Aga.Controls.Tree
     /// A tree of the items of an ITreeModel: rows that expand and collapse (children are loaded
     /// when a row is first expanded), single or multiple selection, and a three-state check box
     /// for each NodeCheckBox in NodeControls. MouseDown is raised after the click has selected the
-    /// row and toggled its check box.
+    /// row and toggled its check box; a click on the expander only expands or collapses.
     /// </summary>
     public class TreeViewAdv : ScrollableControl
     {
@@ -252,8 +252,12 @@ namespace Aga.Controls.Tree
                 NodeCheckBox checkBox = CheckBoxControl;
                 PropertyInfo property = checkBox == null ? null : CheckProperty(node, checkBox);
                 if (!node.IsLeaf && x >= expanderLeft && x < expanderLeft + Indent)
+                {
                     SetExpanded(node, !node.expanded);
-                else if (property != null && e.Button == MouseButtons.Left && x >= CheckBoxLeft(node) && x < CheckBoxLeft(node) + CheckBoxSize + 4)
+                    base.OnMouseDown(e);
+                    return;
+                }
+                if (property != null && e.Button == MouseButtons.Left && x >= CheckBoxLeft(node) && x < CheckBoxLeft(node) + CheckBoxSize + 4)
                 {
                     CheckState state = (CheckState)property.GetValue(node.Tag, null);
                     property.SetValue(node.Tag, state == CheckState.Checked ? CheckState.Unchecked : CheckState.Checked, null);
