@@ -1,17 +1,16 @@
 #!/usr/bin/env bash
 # Builds the solution and runs every test under Mono on a virtual display. The console runner
 # starts from the test output folder, so Application.StartupPath holds idevsutil.exe there. The
-# program's settings go to a fresh folder (XDG_CONFIG_HOME); the tests start the web API stand-in
-# on 127.0.0.1:443, so nothing else may listen there.
+# tests run in a fresh home folder (the program's settings and sync folders go there) and start
+# the web API stand-in on 127.0.0.1:443, so nothing else may listen there.
 set -eo pipefail
 cd "$(dirname "$0")/.."
 dotnet build RenveNex.slnx -nologo -v q
 out=tests/RenveNex.Tests/bin/Debug/net48
 export MONO_IOMAP=all
-export XDG_CONFIG_HOME=$(mktemp -d)
 log=$(mktemp)
 set +e
-xvfb-run -a mono "$out/xunit.console.exe" "$out/RenveNex.Tests.dll" -noshadow 2>&1 | tee "$log"
+HOME=$(mktemp -d) xvfb-run -a mono "$out/xunit.console.exe" "$out/RenveNex.Tests.dll" -noshadow 2>&1 | tee "$log"
 rc=${PIPESTATUS[0]}
 set -e
 line=$(grep -E "Total: [0-9]+" "$log" | tail -1)

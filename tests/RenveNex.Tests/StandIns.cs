@@ -32,6 +32,7 @@ namespace RenveNex.Tests
             Directory.CreateDirectory(store);
             Environment.SetEnvironmentVariable("RENVENEX_STORE", store);
             Environment.SetEnvironmentVariable("RENVENEX_NET_CHECK_HOST", "127.0.0.1");
+            if (Listening()) throw new InvalidOperationException("Something already listens on 127.0.0.1:443; stop it before the tests.");
             webApi = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "webapi.exe") + "\"")
             {
                 UseShellExecute = false,

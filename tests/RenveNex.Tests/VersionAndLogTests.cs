@@ -45,6 +45,7 @@ namespace RenveNex.Tests
         {
             StubStore account = TrayTests.StartTray();
             string folder = (PathOfConfigFiles.ApplicationdataFolder + account.User + "\\Activity Log").Replace('\\', '/');
+            if (Directory.Exists(folder)) Directory.Delete(folder, true);
             Directory.CreateDirectory(folder);
             File.WriteAllText(Path.Combine(folder, "Sync-Up 12-10-2026.txt"), "up");
             File.WriteAllText(Path.Combine(folder, "Out of Box Delete 12-12-2026.txt"), "deleted");
