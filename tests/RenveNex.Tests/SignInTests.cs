@@ -80,6 +80,10 @@ namespace RenveNex.Tests
 
             Assert.True(new EVSAPI().LoginFunction(account.User, "not-the-password", "") <= 0);
             Assert.Equal(Properties.Resources.Message162, EVSAPI.getServerErrors);
+
+            string wrongEncoded = EVSAPI.ExecuteEvsForEncryptingPassword(account.User, " --string-encode=not-the-password").Replace("Encoded string=", "");
+            Assert.Equal("", new EVSAPI().GetEncryptionStatus(account.User, wrongEncoded, null));
+            Assert.Equal(Properties.Resources.Message162, EVSAPI.getServerErrors);
         }
     }
 }
