@@ -941,7 +941,7 @@ namespace RenveNex
 
             public static void WriteUserIdforProxy(string UserIdforProxy)
             {
-                MainReaderWriterofConfigurationFiles.Write(PathOfConfigFiles.CommonConfigurationFilePath(), ConfigugrationKeys.UserIdforProxy.ToString(), EncryptionDecryption.Encrypt(UserIdforProxy));
+                MainReaderWriterofConfigurationFiles.Write(PathOfConfigFiles.CommonConfigurationFilePath(), ConfigugrationKeys.UserIdforProxy.ToString(), UserIdforProxy);
             }
 
             public static string GetPasswordforProxy()
