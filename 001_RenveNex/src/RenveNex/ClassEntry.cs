@@ -45,7 +45,8 @@ namespace RenveNex
         {
             BuildTray();
             listener = new FrmListener();
-            listener.CreateControl();
+            // The hidden receiver's window is made now: it takes WM_COPYDATA, and the pipe's
+            // messages are handed to this thread through it.
             IntPtr listenerHandle = listener.Handle;
             pipeServerForReading.MessageReceived += message => listener.BeginInvoke((Action)(() => IDSPipeHandler.TreatThisMessage(message)));
             flagTimer = new Timer { Interval = 500 };
@@ -70,7 +71,6 @@ namespace RenveNex
                 bIsNetworkRetryLogin = false;
                 EVSAPI.GetLatestQuotaFromRest();
                 trayIcon.ContextMenuStrip.Items["quota"].Text = new IDSQuotaCalculation().getMenuCaption();
-                if (IDSPipeHandler.strLastTooltip == null) setStaticTooltip("");
             }
             else if (EVSAPI.previousNetStatus != EVSAPI.PreviousNetStatus.Connected && !Credentials.bLoginFormClose)
             {
@@ -215,7 +215,7 @@ namespace RenveNex
                 ServicesandLogout.RefreshContainerUnlink(entry.Split('|')[0]);
         }
 
-        /// <summary>The RenveNex.lnk shortcut to the sync folder in the user's Links folder.</summary>
+        /// <summary>A shortcut to the sync folder (an Internet shortcut, RenveNex.url) in the user's Links folder.</summary>
         public static void CreateQuickLaunchShortcut()
         {
             try
