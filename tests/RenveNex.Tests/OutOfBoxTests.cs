@@ -52,6 +52,12 @@ namespace RenveNex.Tests
                 Assert.False(FormOutofBoxMain.selectedFolderList.ContainsKey(folder));
                 Assert.DoesNotContain(window.oobViewer.DgSelectedItems.Rows.Cast<DataGridViewRow>(), r => r.Cells[1].Value.ToString().Trim() == folder);
             }
+
+            string other = LocalFolder();
+            IDSPipeHandler.ParseMessageFromWatcher(4100, other, other);
+            IDSPipeHandler.ParseMessageFromWatcher(4200, other, other);
+            PumpUntil(() => OftbStatus(account, other) == "2", "the removal asked for by 4200");
+            Assert.False(FormOutofBoxMain.selectedFolderList.ContainsKey(other));
         }
 
         [Fact]
