@@ -1,6 +1,6 @@
 using System;
 using System.Diagnostics;
-using System.IO;
+using System.Runtime.InteropServices;
 using System.ServiceProcess;
 using System.Threading;
 
@@ -83,23 +83,34 @@ namespace RenveNex
             }
         }
 
+        [DllImport("shell32.dll", CharSet = CharSet.Unicode)]
+        private static extern void SHChangeNotify(int eventId, uint flags, string item1, IntPtr item2);
+
+        private const int SHCNE_UPDATEDIR = 0x1000, SHCNE_UPDATEITEM = 0x2000;
+        private const uint SHCNF_PATHW = 0x0005;
+
         /// <summary>Asks the shell to redraw a folder and what it holds, so its overlay icons update.</summary>
         public static void RefreshContainer(string path)
         {
+            Notify(SHCNE_UPDATEDIR, path);
+        }
+
+        /// <summary>Asks the shell to redraw an item that leaves the backup set, so its overlay icon goes.</summary>
+        public static void RefreshContainerUnlink(string path)
+        {
+            Notify(SHCNE_UPDATEITEM, path);
+        }
+
+        private static void Notify(int eventId, string path)
+        {
             try
             {
-                if (Directory.Exists(path)) Directory.SetLastWriteTime(path, DateTime.Now);
+                SHChangeNotify(eventId, SHCNF_PATHW, path, IntPtr.Zero);
             }
             catch (Exception ex)
             {
-                TraceWriter.WriteInformativeTrace("RefreshContainer: " + ex.Message);
+                TraceWriter.WriteInformativeTrace("Shell refresh of " + path + ": " + ex.Message);
             }
-        }
-
-        /// <summary>Redraws an item that leaves the backup set, so its overlay icon goes.</summary>
-        public static void RefreshContainerUnlink(string path)
-        {
-            RefreshContainer(Directory.Exists(path) ? path : Path.GetDirectoryName(path));
         }
     }
 }
