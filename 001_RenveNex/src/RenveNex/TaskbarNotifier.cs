@@ -52,11 +52,6 @@ namespace RenveNex
             get { return contentText; }
         }
 
-        public string TitleText
-        {
-            get { return titleText; }
-        }
-
         public void SetBackgroundBitmap(Image image, Color transparencyColor)
         {
             backgroundBitmap = new Bitmap(image);
