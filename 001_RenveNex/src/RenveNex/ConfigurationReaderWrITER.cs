@@ -1083,7 +1083,7 @@ namespace RenveNex
             /// <summary>
             /// Replaces one workspace path with another: the old key is removed and the new one
             /// added with an empty value. Any exception, including failure to open the file, is
-            /// swallowed, so the caller gets no signal.
+            /// traced, and the caller gets no signal.
             /// </summary>
             public void UpdatePath(string UserId, string PathToBeModified, string NewPath)
             {
@@ -1123,7 +1123,7 @@ namespace RenveNex
                 }
                 catch (Exception Exp)
                 {
-
+                    TraceWriter.WriteFailureTrace("Exception in UpdatePath: " + Exp.Message + Environment.NewLine + Exp.StackTrace);
                 }
             }
 
@@ -1195,11 +1195,12 @@ namespace RenveNex
                 ExeConfigFileMap.ExeConfigFilename = serverConfigFile;
                 System.Configuration.Configuration ExeConfig;
 
-                // The loop ends only through the break after a successful remove and save. Any
+                // The loop ends through the break after a successful remove and save. Any
                 // failure sleeps 10 ms, pumps the Windows message queue so the UI stays
-                // responsive, and tries again. A failure that never clears keeps the caller here
-                // indefinitely.
-                while (true)
+                // responsive, and tries again. A failure that does not clear within 100 passes
+                // gives up, and the backup is then left as it was.
+                int tries = 0;
+                while (tries++ < 100)
                 {
                     try
                     {
@@ -1243,9 +1244,9 @@ namespace RenveNex
                             try
                             {
                                 // The backup is only restored when the mapped path names
-                                // SelSyncServer.config. Any other path is deleted instead. The
-                                // next pass then rebuilds it through the dummy-key write, which
-                                // loses the entries.
+                                // SelSyncServer.config and the backup exists. Otherwise the file
+                                // is deleted instead. The next pass then rebuilds it through the
+                                // dummy-key write, which loses the entries.
                                 if (serverConfigFile.Contains(@"\SelSyncServer.config"))
                                 {
                                     string backupFile = PathOfConfigFiles.ApplicationdataFolder + userId + "\\SelSyncServer.config.bak";
@@ -1263,6 +1264,8 @@ namespace RenveNex
                                             TraceWriter.WriteFailureTrace("### SelSyncServer.config Backup file Retrieving failed during Read: " + e1.Message + Environment.NewLine + e1.StackTrace);
                                         }
                                     }
+                                    else
+                                        File.Delete(serverConfigFile);
                                 }
                                 else
                                 {
@@ -1276,7 +1279,8 @@ namespace RenveNex
                             catch (Exception e1)
                             {
                                 // A failed restore or delete still only retries. The file is left
-                                // as it was, so the same exception can recur on every pass.
+                                // as it was, so the same exception can recur until the passes run
+                                // out.
                                 ExeConfig = null;
                                 Thread.Sleep(10);
                                 Application.DoEvents();
@@ -1299,6 +1303,11 @@ namespace RenveNex
                         continue;
                     }
                     break;
+                }
+                if (tries > 100)
+                {
+                    TraceWriter.WriteFailureTrace("### RemoveSingleEntryFromServerXML gave up on: " + serverConfigFile);
+                    return;
                 }
 
                 // The backup is refreshed only after a successful remove. Deleting the old .bak
@@ -1337,7 +1346,8 @@ namespace RenveNex
                 ExeConfigFileMap.ExeConfigFilename = unselectedConfigFile;
                 System.Configuration.Configuration ExeConfig;
 
-                while (true)
+                int tries = 0;
+                while (tries++ < 100)
                 {
                     // This is the same retry, restore and backup cycle as
                     // RemoveSingleEntryFromServerXML, applied to the unselected list and
@@ -1375,9 +1385,9 @@ namespace RenveNex
                         {
                             try
                             {
-                                // Restoring only happens when the path names UnSel.config.
-                                // Otherwise the damaged file is deleted and rebuilt empty on the
-                                // next pass.
+                                // Restoring only happens when the path names UnSel.config and
+                                // the backup exists. Otherwise the damaged file is deleted and
+                                // rebuilt empty on the next pass.
                                 if (unselectedConfigFile.Contains(@"\UnSel.config"))
                                 {
                                     string backupFile = PathOfConfigFiles.ApplicationdataFolder + userId + "\\UnSel.config.bak";
@@ -1392,6 +1402,8 @@ namespace RenveNex
                                             TraceWriter.WriteFailureTrace("### UnSel.config Backup file Retrieving failed during Read: " + e1.Message + Environment.NewLine + e1.StackTrace);
                                         }
                                     }
+                                    else
+                                        File.Delete(unselectedConfigFile);
                                 }
                                 else
                                 {
@@ -1422,6 +1434,11 @@ namespace RenveNex
                         continue;
                     }
                     break;
+                }
+                if (tries > 100)
+                {
+                    TraceWriter.WriteFailureTrace("### RemoveSingleEntryFromUncheckedXML gave up on: " + unselectedConfigFile);
+                    return;
                 }
                 // The old backup is removed before the fresh copy is made. A failed copy therefore
                 // leaves no .bak, rather than one that disagrees with the saved list.
@@ -1521,10 +1538,11 @@ namespace RenveNex
                 System.Configuration.Configuration Configfile;
                 SortedDictionary<string, string> fullList;
 
-                // The loop exits only by returning. It returns the list, or null when the
+                // The loop exits by returning. It returns the list, or null when the
                 // configuration has no file. Every exception sleeps 10 ms, pumps messages and
-                // retries.
-                while (true)
+                // retries; after 100 failed passes it gives up with null too.
+                int tries = 0;
+                while (tries++ < 100)
                 {
                     try
                     {
@@ -1609,6 +1627,8 @@ namespace RenveNex
                         continue;
                     }
                 }
+                TraceWriter.WriteFailureTrace("### FullListWhereAndWhat gave up on: " + Configurationfilepath);
+                return null;
             }
         }
 
@@ -1652,7 +1672,8 @@ namespace RenveNex
 
                 // This is the same retry, restore and backup cycle as the selective sync removes,
                 // applied to OFTB.config and OFTB.config.bak.
-                while (true)
+                int tries = 0;
+                while (tries++ < 100)
                 {
                     try
                     {
@@ -1686,7 +1707,8 @@ namespace RenveNex
                         {
                             try
                             {
-                                // Only a path naming OFTB.config is restored from backup. The
+                                // Only a path naming OFTB.config is restored from backup, and
+                                // without a backup it is deleted. The
                                 // restore always writes to OFTBXmlPath(userId), which callers
                                 // through OFTBSingleFileStatusDelete also pass as
                                 // Configurationfilepath.
@@ -1704,6 +1726,8 @@ namespace RenveNex
                                             TraceWriter.WriteFailureTrace("### OFTB Backup file Retrieving failed during Read: " + e1.Message + Environment.NewLine + e1.StackTrace);
                                         }
                                     }
+                                    else
+                                        File.Delete(Configurationfilepath);
                                 }
                                 else
                                 {
@@ -1736,6 +1760,11 @@ namespace RenveNex
                         continue;
                     }
                     break;
+                }
+                if (tries > 100)
+                {
+                    TraceWriter.WriteFailureTrace("### OFTBSingleFileStatusDelete gave up on: " + Configurationfilepath);
+                    return;
                 }
                 // The backup is refreshed only after the removal succeeded. It is deleted first,
                 // so a failed copy leaves no backup at all.

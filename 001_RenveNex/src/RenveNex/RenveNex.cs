@@ -23,7 +23,9 @@ namespace RenveNex {
             }
             System.Configuration.ExeConfigurationFileMap configFile = new System.Configuration.ExeConfigurationFileMap();
             configFile.ExeConfigFilename = Configurationfilepath;
-            while (true)
+            // A failure that does not clear within 100 passes gives up, so the caller is not held.
+            int tries = 0;
+            while (tries++ < 100)
             {
                 System.Configuration.Configuration config;
                 try
@@ -67,6 +69,10 @@ namespace RenveNex {
                             TraceWriter.WriteCriticalTrace("### Exception Root element is missing during Read normal in " + System.IO.Path.GetFileName(Configurationfilepath));
                             TraceWriter.WriteInformativeTrace("Retrieving XML backup");
                             string SourceFilePath = Configurationfilepath + ".bak";
+                            // With no backup the damaged file is dropped, and the next pass makes
+                            // it afresh.
+                            if (!System.IO.File.Exists(SourceFilePath))
+                                System.IO.File.Delete(Configurationfilepath);
                             int LoopCount = 0;
                             while (System.IO.File.Exists(SourceFilePath))
                             {
@@ -81,6 +87,7 @@ namespace RenveNex {
                                     if (LoopCount >= 100)
                                     {
                                         TraceWriter.WriteFailureTrace("###  Backup file Retrieving failed during Copy for: " + System.IO.Path.GetFileName(Configurationfilepath) + " Loop: " + LoopCount + System.Environment.NewLine + "Exception: " + exc.Message + System.Environment.NewLine + exc.StackTrace);
+                                        break;
                                     }
                                 }
                             }
@@ -108,6 +115,8 @@ namespace RenveNex {
                 }
                 break;
             }
+            TraceWriter.WriteFailureTrace("### Read gave up on " + System.IO.Path.GetFileName(Configurationfilepath));
+            return ConfigugrationKeys.NoFileorKey.ToString();
         }
 
         /// <summary>
@@ -126,7 +135,9 @@ namespace RenveNex {
             }
             System.Configuration.ExeConfigurationFileMap configFile = new System.Configuration.ExeConfigurationFileMap();
             configFile.ExeConfigFilename = Configurationfilepath;
-            while (true)
+            // A failure that does not clear within 100 passes gives up, so the caller is not held.
+            int tries = 0;
+            while (tries++ < 100)
             {
                 System.Configuration.Configuration config;
                 try
@@ -162,6 +173,10 @@ namespace RenveNex {
                         {
                             TraceWriter.WriteCriticalTrace("### Exception Root element is missing during Write normal in " + System.IO.Path.GetFileName(Configurationfilepath));
                             string SourceFilePath = Configurationfilepath + ".bak";
+                            // With no backup the damaged file is dropped, and the next pass makes
+                            // it afresh.
+                            if (!System.IO.File.Exists(SourceFilePath))
+                                System.IO.File.Delete(Configurationfilepath);
                             int LoopCount = 0;
                             while (System.IO.File.Exists(SourceFilePath))
                             {
@@ -176,6 +191,7 @@ namespace RenveNex {
                                     if (LoopCount >= 100)
                                     {
                                         TraceWriter.WriteFailureTrace("###  Backup file Retrieving failed during Copy  : " +System.IO.Path.GetFileName(Configurationfilepath) + " Loop: " + LoopCount + System.Environment.NewLine + "Exception: " + exc.Message + System.Environment.NewLine + exc.StackTrace);
+                                        break;
                                     }
                                 }
                             }
@@ -203,7 +219,8 @@ namespace RenveNex {
                 }
                 break;
             }
-
+            if (tries > 100)
+                TraceWriter.WriteFailureTrace("### Write gave up on " + System.IO.Path.GetFileName(Configurationfilepath));
         }
 
 
@@ -222,7 +239,9 @@ namespace RenveNex {
             }
             System.Configuration.ExeConfigurationFileMap configFile = new System.Configuration.ExeConfigurationFileMap();
             configFile.ExeConfigFilename = Configurationfilepath;
-            while (true)
+            // A failure that does not clear within 100 passes gives up, so the caller is not held.
+            int tries = 0;
+            while (tries++ < 100)
             {
                 System.Configuration.Configuration config;
                 try
@@ -268,6 +287,7 @@ namespace RenveNex {
                             if (LoopCount >= 100)
                             {
                                 TraceWriter.WriteFailureTrace("###  Backup file deletion failed for  : " + System.IO.Path.GetFileName(Configurationfilepath) + " Loop: " + LoopCount + System.Environment.NewLine + "Exception: " + exc.Message + System.Environment.NewLine + exc.StackTrace);
+                                break;
                             }
                         }
                     }
@@ -285,6 +305,7 @@ namespace RenveNex {
                             if (LoopCount >= 100)
                             {
                                 TraceWriter.WriteFailureTrace("###Backup file write failed for : " + System.IO.Path.GetFileName(Configurationfilepath) + " Loop: " + LoopCount + System.Environment.NewLine + "Exception: " + exc.Message + System.Environment.NewLine + exc.StackTrace);
+                                break;
                             }
                         }
                     }
@@ -297,6 +318,10 @@ namespace RenveNex {
                         {
                             TraceWriter.WriteCriticalTrace("### Exception Root element is missing during Write dictionary normal in " + System.IO.Path.GetFileName(Configurationfilepath));
                             string SourceFilePath = Configurationfilepath + ".bak";
+                            // With no backup the damaged file is dropped, and the next pass makes
+                            // it afresh.
+                            if (!System.IO.File.Exists(SourceFilePath))
+                                System.IO.File.Delete(Configurationfilepath);
                             int LoopCount = 0;
                             while (System.IO.File.Exists(SourceFilePath))
                             {
@@ -311,6 +336,7 @@ namespace RenveNex {
                                     if (LoopCount >= 100)
                                     {
                                         TraceWriter.WriteFailureTrace("### Backup file Retrieving failed during Copy  : " +System.IO.Path.GetFileName(Configurationfilepath) + " Loop: " + LoopCount + System.Environment.NewLine + "Exception: " + exc.Message + System.Environment.NewLine + exc.StackTrace);
+                                        break;
                                     }
                                 }
                             }
@@ -338,7 +364,8 @@ namespace RenveNex {
                 }
                 break;
             }
-
+            if (tries > 100)
+                TraceWriter.WriteFailureTrace("### Write gave up on " + System.IO.Path.GetFileName(Configurationfilepath));
         }
 
     }
