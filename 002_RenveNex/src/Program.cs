@@ -24,17 +24,15 @@ namespace RenveNex
             {
                 string userName = Environment.UserName;
                 // The mutex name carries the user name, so each Windows user gets a separate tray
-                // copy. It is created as initially owned, and the WaitOne below decides whether
-                // this launch runs the tray.
-                mutex = new System.Threading.Mutex(true, userName + "RenveNex");
+                // copy. It is created unowned, so a file or folder launch never holds it, and the
+                // WaitOne below decides whether this launch runs the tray.
+                mutex = new System.Threading.Mutex(false, userName + "RenveNex");
 
                 Application.ThreadException += new ThreadExceptionEventHandler(Application_ThreadException);
                 // CatchException sends UI-thread exceptions to the ThreadException handler instead
                 // of ending the process. This mode has to be set before any control is created.
                 Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
 
-                AppDomain currentThread = (System.Threading.Thread.GetDomain());
-                currentThread.UnhandledException += new UnhandledExceptionEventHandler(Program_UnhandledException);
                 AppDomain currentDomain = AppDomain.CurrentDomain;
                 currentDomain.UnhandledException += new UnhandledExceptionEventHandler(Program_UnhandledException);
 
@@ -68,7 +66,7 @@ namespace RenveNex
                             Application.Run(new EntryClass(args[0]));
                         }
                         // Releasing only after Application.Run returns keeps the mutex held for
-                        // the whole life of the tray.
+                        // the whole life of the tray; the one WaitOne is matched by this release.
                         mutex.ReleaseMutex();
                     }
                     else
