@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -34,12 +35,18 @@ namespace RenveNex.Tests
             File.WriteAllText(file, "x");
             int sent = ServiceMessages.Count;
 
+            string sibling = folder + "-old";
+            Directory.CreateDirectory(sibling);
+            IDSPipeHandler.ParseMessageFromWatcher(4100, sibling, sibling);
+
             IDSPipeHandler.ParseMessageFromWatcher(4100, file, file);
             Assert.Equal("0", OftbStatus(account, file));
             IDSPipeHandler.ParseMessageFromWatcher(4100, folder, folder);
             Assert.Equal("2", OftbStatus(account, file));
             Assert.Equal("0", OftbStatus(account, folder));
-            PumpUntil(() => ServiceMessages.Skip(sent).Count(m => m == "1000") >= 2, "1000 for each change");
+            Assert.Equal("0", OftbStatus(account, sibling));
+            Assert.True(FormOutofBoxMain.selectedFolderList.ContainsKey(sibling));
+            PumpUntil(() => ServiceMessages.Skip(sent).Count(m => m == "1000") >= 3, "1000 for each change");
 
             using (FormOutofBoxMain window = new FormOutofBoxMain())
             {
@@ -58,6 +65,39 @@ namespace RenveNex.Tests
             IDSPipeHandler.ParseMessageFromWatcher(4200, other, other);
             PumpUntil(() => OftbStatus(account, other) == "2", "the removal asked for by 4200");
             Assert.False(FormOutofBoxMain.selectedFolderList.ContainsKey(other));
+        }
+
+        [Fact]
+        public void SystemBrowserReturnsANewFolderAsAFolderAndLeavesFoldersWithLongerNamesAlone()
+        {
+            StubStore account = TrayTests.StartTray();
+            string parent = LocalFolder();
+            string data = Path.Combine(parent, "Data"), data2 = Path.Combine(parent, "Data2"), data22 = Path.Combine(parent, "Data22");
+            foreach (string folder in new[] { data, data2, data22 }) Directory.CreateDirectory(folder);
+            Dictionary<string, string> earlierFolders = new Dictionary<string, string> { { data, "0" }, { data22, "0" } };
+
+            using (FormSystemBrowser browser = new FormSystemBrowser(earlierFolders, new Dictionary<string, string>()))
+            {
+                browser.Show();
+                TreeNodeAdv node = Find<TreeViewAdv>(browser, "_tree").AllNodes.Single(n => n.ToString() == FolderBrowserModel.ComputerNodeName);
+                node.IsExpanded = true;
+                node = node.Children.Single(n => n.ToString() == "/");
+                string step = "";
+                foreach (string part in data2.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    node.IsExpanded = true;
+                    step += "/" + part;
+                    node = node.Children.Single(n => n.ToString() == step);
+                }
+                node.IsSelected = true;
+                Click(Find<PictureBox>(browser, "pbOK"));
+
+                Assert.Equal(DialogResult.OK, browser.DialogResult);
+                Assert.Equal(new[] { data2 }, browser.BrowserFolderList.Keys);
+                Assert.Empty(browser.BrowserFileList);
+            }
+            Assert.Equal("0", OftbStatus(account, data2));
+            Assert.Equal(new[] { data, data22 }, earlierFolders.Keys);
         }
 
         [Fact]

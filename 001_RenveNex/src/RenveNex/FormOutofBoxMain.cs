@@ -94,6 +94,15 @@ namespace RenveNex
             };
         }
 
+        /// <summary>
+        /// The folder itself or a path below it, by whole path segments: "C:\Data" covers
+        /// "C:\Data\a.txt" but not "C:\Data2". Either slash counts as a separator.
+        /// </summary>
+        public static bool PathIsSameOrUnder(string path, string folder)
+        {
+            return (path.Replace('\\', '/').TrimEnd('/') + "/").StartsWith(folder.Replace('\\', '/').TrimEnd('/') + "/", StringComparison.Ordinal);
+        }
+
         /// <summary>UNC paths and paths on network drives.</summary>
         public static bool PathIsNetworkPath(string path)
         {

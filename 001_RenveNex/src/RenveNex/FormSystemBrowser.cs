@@ -110,7 +110,7 @@ namespace RenveNex
             TraceWriter.WriteInformativeTrace("selectedFolderListXML count: " + selectedFolderListXML.Count);
 
             selectedFileListXML = selectedFileList;
-            TraceWriter.WriteInformativeTrace("selectedFolderListXML count: " + selectedFolderListXML.Count);
+            TraceWriter.WriteInformativeTrace("selectedFileListXML count: " + selectedFileListXML.Count);
 
             SetStyle(ControlStyles.ResizeRedraw, true);
             this.Controls.Add(new TransparentPanel());
@@ -203,7 +203,7 @@ namespace RenveNex
             // bits, so the point is converted to client coordinates before testing.
             if (m.Msg == 0x84)
             {  // Trap WM_NCHITTEST            
-                Point pos = new Point(m.LParam.ToInt32() & 0xffff,
+                Point pos = new Point((short)(m.LParam.ToInt32() & 0xffff),
                                      m.LParam.ToInt32() >> 16);
                 pos = this.PointToClient(pos);
                 // The top 25 pixels report HT_CAPTION, so Windows lets the user drag this
@@ -363,12 +363,13 @@ namespace RenveNex
                         }
                     }
                     // Only the system drive root itself is refused, e.g. "C:\"; folders on it
-                    // pass. The dialog stays open after the message.
+                    // pass. The other selected nodes are still taken, so the entries that earlier
+                    // nodes replaced are not lost.
                     if (!string.IsNullOrEmpty(Environment.SystemDirectory) && Path.GetPathRoot(Environment.SystemDirectory) == selectedPath)
                     {
                         FrmMessagebox.Show(Properties.Resources.Message230, "RenveNex", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         this.BringToFront();
-                        return;
+                        continue;
                     }
                     SelectedNodeIsAssociatedWithSelection = false;
                     int maxcountoflist;
@@ -421,9 +422,9 @@ namespace RenveNex
                             {
                                 try
                                 {
-                                    // This is a substring test: an earlier "C:\Data" covers a new
-                                    // "C:\Data\a.txt", so the new path is not added.
-                                    if (selectedPath.Contains(FolderKeys[j]))
+                                    // An earlier "C:\Data" covers a new "C:\Data\a.txt", so the
+                                    // new path is not added; "C:\Data2" is not covered.
+                                    if (FormOutofBoxMain.PathIsSameOrUnder(selectedPath, FolderKeys[j]))
                                     {
                                         SelectedNodeIsAssociatedWithSelection = true;
                                         break;
@@ -441,7 +442,7 @@ namespace RenveNex
                             {
                                 try
                                 {
-                                    if (selectedPath.Contains(FileKeys[j]))
+                                    if (FormOutofBoxMain.PathIsSameOrUnder(selectedPath, FileKeys[j]))
                                     {
                                         SelectedNodeIsAssociatedWithSelection = true;
                                         break;
@@ -478,8 +479,8 @@ namespace RenveNex
                                         if (folderBrowser._tree.SelectedNodes[(int)i].Tag != null)
                                         {
                                             // For example, a new "C:\Data" removes an earlier
-                                            // "C:\Data\a.txt".
-                                            if (keyValue.Contains(selectedPath))
+                                            // "C:\Data\a.txt", but not "C:\Data2".
+                                            if (FormOutofBoxMain.PathIsSameOrUnder(keyValue, selectedPath))
                                             {
                                                 ConfigurationReaderWriter.OFTBReaderWriter.OFTBSingleFileStatusWrite(Credentials.userID, keyValue, "2");
 
@@ -498,7 +499,7 @@ namespace RenveNex
                                     {
                                         if (folderBrowser._tree.SelectedNodes[(int)i].Tag != null)
                                         {
-                                            if (keyValue.Contains(selectedPath))
+                                            if (FormOutofBoxMain.PathIsSameOrUnder(keyValue, selectedPath))
                                             {
                                                 ConfigurationReaderWriter.OFTBReaderWriter.OFTBSingleFileStatusWrite(Credentials.userID, keyValue, "2");
 
@@ -518,9 +519,10 @@ namespace RenveNex
                                 // each selected path must be unique within one click.
                                 keys = selectedPath;
                                 //codes for when selection is made on a directory which previously has selected sub paths
-                                if (!selectedFolderListXML.ContainsKey(keys))
+                                if (Directory.Exists(keys) && !selectedFolderListXML.ContainsKey(keys))
                                 {
-                                    selectedFileList.Add(keys, "0");
+                                    ConfigurationReaderWriter.OFTBReaderWriter.OFTBSingleFileStatusWrite(Credentials.userID, keys, "0");
+                                    selectedFolderList.Add(keys, "0");
                                 }
                                 else if (selectedFolderListXML.ContainsKey(keys))
                                 {

@@ -1386,9 +1386,10 @@ namespace RenveNex
         }
       
         /// <summary>
-        /// Applied after HttpUtility.UrlPathEncode, which leaves these reserved characters as they
-        /// are. Encoding them here makes a whole path travel as a single query value, so its
-        /// slashes cannot be read as URL structure. '%' is not in the list, so escapes already made
+        /// Applied after HttpUtility.UrlPathEncode, which leaves these reserved characters (and
+        /// '+', which the server would read as a space) as they are. Encoding them here makes a
+        /// whole path travel as a single query value, so its slashes cannot be read as URL
+        /// structure. '%' is not in the list, so escapes already made
         /// by UrlPathEncode pass through unchanged and are not encoded twice. For example, "/My
         /// Docs/a.txt" becomes "/My%20Docs/a.txt" after UrlPathEncode and "%2FMy%20Docs%2Fa.txt"
         /// after this method.
@@ -1441,6 +1442,9 @@ namespace RenveNex
                         break;
                     case '|':
                         sb.Append("%7C");
+                        break;
+                    case '+':
+                        sb.Append("%2B");
                         break;
                     default:
                         sb.Append(c);
@@ -1697,8 +1701,8 @@ namespace RenveNex
 
                             // Adding a folder replaces earlier entries that lie under it. Each
                             // such entry is written with status "2" and removed from memory. The
-                            // match is by substring, so any key that contains the new path is
-                            // removed.
+                            // match is by whole path segments, so a sibling whose name only
+                            // starts with the new folder's name stays.
                             bool bKeyRemoved = true;
 
                             while (bKeyRemoved)
@@ -1707,7 +1711,7 @@ namespace RenveNex
                                 foreach (string key in FormOutofBoxMain.selectedFolderList.Keys)
                                 {
                                     Application.DoEvents();
-                                    if (key.Contains(msgReceived))
+                                    if (FormOutofBoxMain.PathIsSameOrUnder(key, msgReceived))
                                     {
                                         //Add single entry
                                         ConfigurationReaderWriter.OFTBReaderWriter.OFTBSingleFileStatusWrite(Credentials.userID, key, "2");
@@ -1734,7 +1738,7 @@ namespace RenveNex
                                 foreach (string key in FormOutofBoxMain.selectedFileList.Keys)
                                 {
                                     Application.DoEvents();
-                                    if (key.Contains(msgReceived))
+                                    if (FormOutofBoxMain.PathIsSameOrUnder(key, msgReceived))
                                     {
 
                                         //Add single entry
@@ -1920,6 +1924,7 @@ namespace RenveNex
             #region "Variable definition"
             int iPNSId = 0;
             string strFileName = "";
+            string strFullFileName = "";
             string strBalloonTip = "";
             #endregion
 
@@ -1957,10 +1962,12 @@ namespace RenveNex
                 TraceWriter.WriteInformativeTrace("Path is : " + strFileName);
                 strFileName = strFileName.Replace("/", "\\");
                 TraceWriter.WriteInformativeTrace("New Path is : " + strFileName);
+                strFullFileName = strFileName;
 
                 // Paths longer than 50 characters keep 47 characters plus "...", 50 in total. For
                 // example, a 60-character path becomes its first 47 characters followed by "...".
-                // Cases that compare or reuse strFileName get this shortened form.
+                // Cases that compare or reuse strFileName get this shortened form; the workspace
+                // cases take the whole path from strFullFileName.
                 if (strFileName.Length > 50)
                 {
                     strFileName = strFileName.Substring(0, 47);
@@ -2077,7 +2084,7 @@ namespace RenveNex
 
                 case 1300:
                     ClassEntry.strPopupHeader = "";
-                    strFileName = strFileName.Trim('\\');
+                    strFileName = strFullFileName.Trim('\\');
                     // The full relative path is kept for the existence check below. strFileName is
                     // cut down to the last segment, which is the workspace name shown to the user.
                     string fullpath=strFileName;
@@ -2108,7 +2115,7 @@ namespace RenveNex
 
                 case 1301:
                     ClassEntry.strPopupHeader = "";
-                    strFileName = strFileName.Trim('\\');
+                    strFileName = strFullFileName.Trim('\\');
                     int intLastIndx1 = strFileName.LastIndexOf('\\');
                     strFileName = strFileName.Substring(intLastIndx1 + 1);
                     strBalloonTip = "WorkSpace '" + strFileName + "' unshared";
