@@ -32,11 +32,11 @@ namespace RenveNex.Tests
         }
 
         /// <summary>A click on the node's check box, as the mouse gives it.</summary>
-        private static void ClickCheckBox(TreeViewAdv tree, TreeNodeAdv node)
+        private static void ClickCheckBox(TreeViewAdv tree, TreeNodeAdv node, MouseButtons button = MouseButtons.Left)
         {
             int row = tree.AllNodes.ToList().IndexOf(node);
             typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(tree, new object[] { new MouseEventArgs(MouseButtons.Left, 1, node.Level * 16 + 16 + 6, row * tree.RowHeight + 5, 0) });
+                .Invoke(tree, new object[] { new MouseEventArgs(button, 1, node.Level * 16 + 16 + 6, row * tree.RowHeight + 5, 0) });
         }
 
         private static string Status(StubStore account, string path)
@@ -75,6 +75,58 @@ namespace RenveNex.Tests
                 Node(tree, "docs").IsExpanded = true;
                 Assert.Equal(CheckState.Unchecked, ((BaseItem)Node(tree, "docs\\work").Tag).IsChecked);
                 Assert.Equal(CheckState.Checked, ((BaseItem)Node(tree, "photos").Tag).IsChecked);
+            }
+        }
+
+        [Fact]
+        public void RightClickOnADeepFolderOffersItsLocalFolder()
+        {
+            StubStore account = TrayTests.StartTray();
+            ServerFolders(account, null);
+            string local = Credentials.RenveNexExplorerPath + "\\docs\\work";
+            Directory.CreateDirectory(local.Replace('\\', '/'));
+            using (FrmPref pref = new FrmPref())
+            using (FrmSelSyncSetBrowser browser = new FrmSelSyncSetBrowser(pref))
+            {
+                browser.Show();
+                TreeViewAdv tree = browser.syncSetBrowserControl._tree;
+                Node(tree, "docs").IsExpanded = true;
+                ClickCheckBox(tree, Node(tree, "docs\\work"), MouseButtons.Right);
+
+                ContextMenuStrip menu = (ContextMenuStrip)typeof(FrmSelSyncSetBrowser).GetField("contextMenuStripSelSync", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(browser);
+                Assert.Equal(local, menu.Tag);
+                Assert.True(menu.Items[0].Available);
+                menu.Close();
+            }
+        }
+
+        [Fact]
+        public void AServerListThatCannotBeReadClosesTheBrowserInsteadOfShowingIt()
+        {
+            StubStore account = TrayTests.StartTray();
+            string serverList = PathOfConfigFiles.SelectiveSyncServerListXmlPath(account.User).Replace('\\', '/');
+            File.Delete(serverList);
+            Directory.CreateDirectory(serverList);
+            try
+            {
+                bool closedByTest = false, closedByItself = false;
+                using (FrmPref pref = new FrmPref())
+                using (FrmSelSyncSetBrowser browser = new FrmSelSyncSetBrowser(pref))
+                {
+                    browser.FormClosed += (sender, e) => closedByItself = !closedByTest;
+                    browser.Shown += (sender, e) =>
+                    {
+                        if (closedByItself) return;
+                        closedByTest = true;
+                        browser.Close();
+                    };
+                    browser.ShowDialog();
+                }
+                Assert.True(closedByItself);
+            }
+            finally
+            {
+                Directory.Delete(serverList);
             }
         }
 

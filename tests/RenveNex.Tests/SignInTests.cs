@@ -25,21 +25,21 @@ namespace RenveNex.Tests
         }
 
         [Fact]
-        public void NewAccountChoosingAPrivateKeyRegistersTheKey()
+        public void NewAccountChoosingAPrivateKeyRegistersTheKeyThatTheUserTypesLater()
         {
             var account = Account("secret2", "NOT SET");
             WhenShown<frmEncryptionPassword>(form =>
             {
                 Find<RadioButton>(form, "rbUser").Checked = true;
-                Find<TextBox>(form, "tbEnc1").Text = "key-4567";
-                Find<TextBox>(form, "tbEnc2").Text = "key-4567";
+                Find<TextBox>(form, "tbEnc1").Text = "key 4567";
+                Find<TextBox>(form, "tbEnc2").Text = "key 4567";
                 Click(Find<Control>(form, "buttonOk"));
             });
 
             Assert.True(SignIn(account) > 0);
 
             Assert.Equal("PRIVATE", account.Get("enctype"));
-            Assert.Equal("key-4567", account.Get("pvtkey"));
+            Assert.Equal("key 4567", account.Get("pvtkey"));
         }
 
         [Fact]
@@ -80,6 +80,11 @@ namespace RenveNex.Tests
 
             Assert.True(new EVSAPI().LoginFunction(account.User, "not-the-password", "") <= 0);
             Assert.Equal(Properties.Resources.Message162, EVSAPI.getServerErrors);
+
+            account.Set("status", "maintenance");
+            Assert.True(new EVSAPI().LoginFunction(account.User, "secret4", "") <= 0);
+            Assert.Equal("ACCOUNT IS UNDER MAINTENANCE", EVSAPI.getServerErrors);
+            account.Set("status", "active");
 
             string wrongEncoded = EVSAPI.ExecuteEvsForEncryptingPassword(account.User, " --string-encode=not-the-password").Replace("Encoded string=", "");
             Assert.Equal("", new EVSAPI().GetEncryptionStatus(account.User, wrongEncoded, null));

@@ -41,7 +41,7 @@ namespace RenveNex.Tests
         }
 
         [Fact]
-        public void TourFromTheMenuWalksItsPagesWithNext()
+        public void TourFromTheMenuWalksItsPagesWithNextAndBackToItsOwnFirstPage()
         {
             using (FrmTour tour = new FrmTour())
             {
@@ -50,6 +50,11 @@ namespace RenveNex.Tests
                 Click(Find<PictureBox>(tour, "pbNext"));
                 Assert.False(tour.IsDisposed);
                 Assert.Equal("2", Find<Label>(tour, "lblPagecount").Text);
+
+                Click(Find<PictureBox>(tour, "pbPrevious"));
+                Assert.Equal("1", Find<Label>(tour, "lblPagecount").Text);
+                Assert.False(Find<Panel>(tour, "panelOFTB").Visible);
+                Assert.True(Find<Label>(tour, "lblInfo1_0").Visible);
             }
         }
     }

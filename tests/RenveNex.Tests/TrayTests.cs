@@ -94,6 +94,20 @@ namespace RenveNex.Tests
         }
 
         [Fact]
+        public void ListenerShowsAServerPushAndPassesOverOneWithoutAFullPath()
+        {
+            StartTray();
+            using (FrmListener listener = new FrmListener())
+            {
+                listener.ParseMessageFromWatcher(3000, "host,user,id:1101,path:/docs/a.txt");
+                listener.ParseMessageFromWatcher(3000, "host,user,id:1101,path:C:\\docs\\b.txt");
+            }
+            PumpUntil(() => IDSTooltipHandler.objNotifier.Visible, "the popup");
+            Assert.Equal("File \\docs\\b.txt is going to be synced-up", IDSTooltipHandler.objNotifier.ContentText);
+            IDSTooltipHandler.objNotifier.Close();
+        }
+
+        [Fact]
         public void ArgumentLaunchAddsThePathToTheBackupSetAndTellsTheService()
         {
             StubStore account = StartTray();

@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Web.Script.Serialization;
 using System.Windows.Forms;
 using RenveNex;
 using RenveNexStubs;
@@ -38,6 +40,9 @@ namespace RenveNex.Tests
 
             Assert.Equal("first draft", File.ReadAllText(account.Local("/docs/plan.txt")));
             Assert.True(list.IsDisposed);
+            string push = File.ReadAllLines(Path.Combine(StubStore.Root, "pns.log")).Last();
+            Dictionary<string, object> notification = new JavaScriptSerializer().Deserialize<Dictionary<string, object>>(push.Substring(push.IndexOf('{')));
+            Assert.Equal(Credentials.RenveNexExplorerPath + "\\docs\\plan.txt:1", notification["PATH"]);
         }
 
         [Fact]

@@ -188,10 +188,11 @@ namespace RenveNex
                         return;
                     }
                     checkMsg = null;
-                    // Every colon splits here, and the path is the third piece. For example,
-                    // "a,b,id:5,p:x:y:z" gives notificationID 5 and filePath "y".
+                    // Every colon splits here, and the path is the third piece, so at least three
+                    // are needed. For example, "a,b,id:5,p:x:y:z" gives notificationID 5 and
+                    // filePath "y".
                     checkMsg = dataReceived[3].Split(':');
-                    if (checkMsg.Length > 1)
+                    if (checkMsg.Length > 2)
                         filePath = checkMsg[2];
                     else
                     {

@@ -69,8 +69,9 @@ namespace RenveNex
 
         public FrmSelSyncSetBrowser(FrmPref prefForm)
         {
-            // Any failure while building the tree is swallowed and Close is called, so no
-            // exception reaches the caller.
+            // Any failure while building the tree is swallowed and the form closes as soon as it
+            // loads (a Close before its window exists would do nothing), so no exception reaches
+            // the caller and no half-built tree is shown.
             try
             {
                 // This call is required by the Windows Form Designer.
@@ -83,7 +84,7 @@ namespace RenveNex
             }
             catch(Exception ex)
             {
-                this.Close();
+                this.Load += (sender, e) => this.Close();
             }
         }
 
@@ -156,16 +157,13 @@ namespace RenveNex
         {
             if (e.Button == MouseButtons.Right)
             {
-                // For a first-level folder, the tag is cut to the part after "RenveNex\". A tag
-                // ending in RenveNex\Docs becomes Docs and then RenveNexExplorerPath\Docs.
+                // For any folder below the root, the tag is cut to the part after "RenveNex\".
+                // A tag RenveNex\Docs\A becomes Docs\A and then RenveNexExplorerPath\Docs\A.
                 string postPath = @"RenveNex\";
                 string path = temptree.SelectedNode.Tag.ToString();
                 if (!((BaseItem)temptree.SelectedNode.Tag).IsRootNode)
                 {
-                    if (((BaseItem)temptree.SelectedNode.Parent.Tag).IsRootNode)
-                    {
-                        path = path.Substring(path.IndexOf(postPath) + postPath.Length).Remove(0, 0);
-                    }
+                    path = path.Substring(path.IndexOf(postPath) + postPath.Length).Remove(0, 0);
 
                     path = Credentials.RenveNexExplorerPath + "\\" + path;
                     // The tag carries the local path to the Open Folder and Web Access handlers.
@@ -482,8 +480,9 @@ namespace RenveNex
                 if (m.Msg == 132)
                 {
                     // LParam carries screen coordinates, with X in the low 16 bits and Y in the
-                    // high 16 bits. They are converted to client coordinates before the tests.
-                    Point clientPoint = new Point(m.LParam.ToInt32() & 65535,
+                    // high 16 bits, each signed, since a screen left of or above the primary one
+                    // has negative ones. They are converted to client coordinates before the tests.
+                    Point clientPoint = new Point((short)(m.LParam.ToInt32() & 65535),
                     m.LParam.ToInt32() >> 16);
                     clientPoint = this.PointToClient(clientPoint);
 

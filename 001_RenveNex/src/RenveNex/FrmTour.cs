@@ -57,6 +57,7 @@ namespace RenveNex
         /// Set only by the bool constructor. It gates SaveInfo.
         /// </summary>
         bool firstTimeLogin = false;
+        ToolTip btms;
 
 
         [DllImport("Gdi32.dll")]
@@ -149,8 +150,11 @@ namespace RenveNex
             TbPath.Visible = false;
             pbNext.Visible = true;
             pbFinish.Visible = false;
-            // Local balloon tooltip that shows the full path, which may not fit in the box.
-            ToolTip btms = new ToolTip();
+            // Balloon tooltip that shows the full path, which may not fit in the box. The one
+            // made on an earlier visit to page 1 is released first.
+            if (btms != null)
+                btms.Dispose();
+            btms = new ToolTip();
 
             btms.UseAnimation = true;
             btms.UseFading = true;
@@ -657,11 +661,27 @@ namespace RenveNex
                         }
                         break;
                     case 2:
-                        // The form is widened before SetFirstpage, which then moves the logo back
-                        // to its absolute position and rebuilds page 1. Going back always rebuilds
-                        // the first-time-login page 1, whichever constructor built the tour.
+                        // The form is widened before page 1 is built again. The first-time-login
+                        // tour rebuilds its folder-selection page 1 through SetFirstpage, which
+                        // moves the logo back to its absolute position; the plain tour gets back
+                        // the designer's page 1.
                         ChangeWidth(2);
-                        SetFirstpage();
+                        if (firstTimeLogin)
+                            SetFirstpage();
+                        else
+                        {
+                            pbTourLogo.Left = 723;
+                            lblCaption.Top = 14;
+                            lblLoginheader2.Visible = false;
+                            lblInfo2_0.Visible = false;
+                            lblInfo2_1.Visible = false;
+                            lblInfo1_0.Visible = true;
+                            lblInfo1_1.Visible = true;
+                            lblInfo1_2.Visible = true;
+                            pbPageImage.Image = Properties.Resources.screen1;
+                            pageCount = 1;
+                            lblPagecount.Text = "1";
+                        }
 
                         pbPrevious.Visible = false;
                        
@@ -1142,6 +1162,7 @@ namespace RenveNex
             if (FormOutofBoxMain.PathIsNetworkPath(folderBrowserDialog.SelectedPath))
             {
                 FrmMessagebox.Show(Properties.Resources.Message193, "RenveNex", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                folderBrowserDialog.Dispose();
                 return;
             }
 
@@ -1158,13 +1179,25 @@ namespace RenveNex
 
             }
 
+            string previousPath = Credentials.RenveNexExplorerPath;
             Credentials.RenveNexExplorerPath = TbPath.Text;
           
             // The folder is created if it is missing, before the path is saved through
-            // PreferencesFunctionality.
+            // PreferencesFunctionality. A folder that can't be made there is refused with the
+            // system's reason, and the location chosen before stays.
             if (!Directory.Exists(Credentials.RenveNexExplorerPath))
             {
-                Directory.CreateDirectory(Credentials.RenveNexExplorerPath);
+                try
+                {
+                    Directory.CreateDirectory(Credentials.RenveNexExplorerPath);
+                }
+                catch (Exception ex)
+                {
+                    FrmMessagebox.Show(ex.Message, "RenveNex", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    TbPath.Text = Credentials.RenveNexExplorerPath = previousPath;
+                    folderBrowserDialog.Dispose();
+                    return;
+                }
             }
             PreferencesFunctionality pf = new PreferencesFunctionality();
             pf.SaveRenveNexExplorerPath(TbPath.Text, true);
@@ -1256,7 +1289,7 @@ namespace RenveNex
                 e.Graphics.DrawString(e.ToolTipText, f, System.Drawing.Brushes.DimGray,
                      rct, fmt);
             }
-            f = null;
+            f.Dispose();
             e.Graphics.DrawImage(Properties.Resources.ids_obox_graph1, 10, 10);
         
         }
@@ -1270,7 +1303,7 @@ namespace RenveNex
                 Graphics g = this.CreateGraphics();
                
                 RoundTo = g.DpiX;
-                g = null;
+                g.Dispose();
 
             if (RoundTo > 100)
             {
@@ -1329,7 +1362,7 @@ namespace RenveNex
                 e.Graphics.DrawString(e.ToolTipText, f, System.Drawing.Brushes.DimGray,
                      rct, fmt);
             }
-            f = null;
+            f.Dispose();
             e.Graphics.DrawImage(Properties.Resources.ids_obox_graph2, 10, 10);
         }
         private void toolTip1_Popup(object sender, PopupEventArgs e)
@@ -1341,7 +1374,7 @@ namespace RenveNex
             Graphics g = this.CreateGraphics();
 
                 RoundTo = g.DpiX;
-                g = null;
+                g.Dispose();
 
                 if (RoundTo > 100)
                 {

@@ -338,9 +338,9 @@ namespace RenveNex
                     }
 
                     this.strEncType = "PRIVATE";
-                    // The stored key has every space removed, not just the ends. So " ab cd "
-                    // passes as length 5 (trimmed "ab cd") but is stored as "abcd".
-                    this.strEncKey = this.tbEnc1.Text.Replace(" ", "");
+                    // The stored key is the trimmed text, as checked above and as a returning user's
+                    // key is sent for validation. So " ab cd " is stored as "ab cd".
+                    this.strEncKey = this.tbEnc1.Text.Trim();
                     this.Close();
                 }
             }
@@ -396,12 +396,12 @@ namespace RenveNex
                 // as FAIL.
                 if (strOutput.Contains("<"))
                 {
-                    xmlDoc.LoadXml(strOutput);
                     try
                     {
-                        // The status is the first attribute of the first "tree" element. A missing
-                        // element or an element without attributes throws, and this is logged as
-                        // FAIL.
+                        xmlDoc.LoadXml(strOutput);
+                        // The status is the first attribute of the first "tree" element. A reply
+                        // that is not well-formed XML, a missing element or an element without
+                        // attributes throws, and this is logged as FAIL.
                         strStatus = xmlDoc.SelectNodes("//tree")[0].Attributes[0].Value.ToString();
                     }
                     catch (Exception Ex)

@@ -113,8 +113,8 @@ namespace RenveNex
                         ClassEntry.bShowTrayPopup = true;
                         
                         // The notification PATH is the local path, a colon and the version, e.g.
-                        // "C:\a.txt:3". UID is the host id with "fvc" appended.
-                        string strPNSFvc = "{\"UID\":\"" + ConfigurationReaderWriter.PersonalSettingsConfigurationReaderWriter.GetHostIdForNotification(Credentials.userID) + "fvc" + "\"" + "," + "\"TOPIC\":\"" + ConfigurationReaderWriter.CommonSettingsConfigurationReaderWriter.GetUserID() + "\"" + "," + "\"ID\":\"1013\"" + "," + "\"PATH\":\"" + strSelectedFilePath + ":" + DataGridView_FileVersion.SelectedRows[0].Cells[0].Value.ToString() + "\"" + "}";
+                        // "C:\a.txt:3", escaped for JSON. UID is the host id with "fvc" appended.
+                        string strPNSFvc = "{\"UID\":\"" + ConfigurationReaderWriter.PersonalSettingsConfigurationReaderWriter.GetHostIdForNotification(Credentials.userID) + "fvc" + "\"" + "," + "\"TOPIC\":\"" + ConfigurationReaderWriter.CommonSettingsConfigurationReaderWriter.GetUserID() + "\"" + "," + "\"ID\":\"1013\"" + "," + "\"PATH\":\"" + System.Web.HttpUtility.JavaScriptStringEncode(strSelectedFilePath) + ":" + DataGridView_FileVersion.SelectedRows[0].Cells[0].Value.ToString() + "\"" + "}";
                         IDSScriptCallHandler ScriptCallHandler = new IDSScriptCallHandler();
                         ScriptCallHandler.ScriptPostForSetVersionPNS(strPNSFvc);
                     }
