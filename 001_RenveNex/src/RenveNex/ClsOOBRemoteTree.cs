@@ -746,11 +746,11 @@ namespace RenveNex
                         {
                             string strItemBaseRemoved = strItem;  //only base name
 
-                            if (stBaseDir != "")
+                            if (stBaseDir != "" && strItem.StartsWith(stBaseDir))
                             {
-                                // Replace removes every occurrence of the base, not only the
-                                // leading one.
-                                strItemBaseRemoved = strItem.Replace(stBaseDir, "");
+                                // Only the leading base is cut, so a later folder of the same
+                                // name stays in the path.
+                                strItemBaseRemoved = strItem.Substring(stBaseDir.Length);
                             }
                             if (!allItems.ContainsKey(strItemBaseRemoved))//Add data only if nsormal restore else sid already added
                             {
@@ -804,9 +804,9 @@ namespace RenveNex
                         {
                             string strItemBaseRemoved = strItem;  //only base name
 
-                            if (stBaseDir != "")
+                            if (stBaseDir != "" && strItem.StartsWith(stBaseDir))
                             {
-                                strItemBaseRemoved = strItem.Replace(stBaseDir, "");
+                                strItemBaseRemoved = strItem.Substring(stBaseDir.Length);
                             }
                             if (!filenames.ContainsKey(strItemBaseRemoved))//Add data only if nsormal restore else sid already added
                             {
@@ -996,8 +996,9 @@ namespace RenveNex
             {
                 lblSearchInfo.Text = Properties.Resources.Message227;
                 lblSearchInfo.Visible = true;
-                // Each call adds another Tick handler to the shared timer. Stop in the first
-                // handler ends the ticks, but every added handler still runs.
+                // The Tick handler is detached before it is attached, so the shared timer keeps
+                // one however often this runs.
+                myTimer.Tick -= new EventHandler(TimerEventProcessor);
                 myTimer.Tick += new EventHandler(TimerEventProcessor);
                 myTimer.Interval = 5000;
                 myTimer.Start();
@@ -1125,6 +1126,7 @@ namespace RenveNex
             {
                 lblSearchInfo.Text = Properties.Resources.Message206;
                 lblSearchInfo.Visible = true;
+                myTimer.Tick -= new EventHandler(TimerEventProcessor);
                 myTimer.Tick += new EventHandler(TimerEventProcessor);
                 myTimer.Interval = 5000;
                 myTimer.Start();

@@ -988,7 +988,7 @@ namespace RenveNex
                 ConfigurationReaderWriter.PersonalSettingsConfigurationReaderWriter.WritebandwidthForSysteminUse(Credentials.userID, "100");
             }
             if (ConfigurationReaderWriter.PersonalSettingsConfigurationReaderWriter.GetSyncPopUp(Credentials.userID) == ConfigugrationKeys.NoFileorKey.ToString()
-                    || ConfigurationReaderWriter.PersonalSettingsConfigurationReaderWriter.GetBandwidthForSystemInUse(Credentials.userID).Trim() == "")
+                    || ConfigurationReaderWriter.PersonalSettingsConfigurationReaderWriter.GetSyncPopUp(Credentials.userID).Trim() == "")
             {
                 ConfigurationReaderWriter.PersonalSettingsConfigurationReaderWriter.WriteSyncPopUp(Credentials.userID, "True");
             }
@@ -1018,7 +1018,7 @@ namespace RenveNex
 
             if (!File.Exists(PathOfConfigFiles.ApplicationdataFolder + Credentials.userID + @"\Log\TrayTrace.txt"))
             {
-                File.Create(PathOfConfigFiles.ApplicationdataFolder + Credentials.userID + @"\Log\TrayTrace.txt");
+                File.Create(PathOfConfigFiles.ApplicationdataFolder + Credentials.userID + @"\Log\TrayTrace.txt").Close();
             }
             TraceWriter.WriteInformativeTrace("Authorization successful on user prompt for login.");
 
@@ -1258,7 +1258,7 @@ namespace RenveNex
 
             if (tcp != null)
             {
-                return tcp.Connected;
+                using (tcp) return tcp.Connected;
             }
             return false;
         }
@@ -1407,9 +1407,9 @@ namespace RenveNex
             docEncryptionKeyConfiguration.XmlResolver = null;
             OutputLine = OutputLine.Replace(Credentials.connectionEstablished, "").Trim();
 
-            docEncryptionKeyConfiguration.LoadXml(OutputLine);
             try
             {
+                docEncryptionKeyConfiguration.LoadXml(OutputLine);
                 string strMessage = docEncryptionKeyConfiguration.SelectNodes("//tree")[0].Attributes[0].Value.ToString();
                 TraceWriter.WriteInformativeTrace("OutputXmlEncryptionKeyConfiguration XMLDocument: " + docEncryptionKeyConfiguration.InnerXml);
                 return strMessage;
@@ -2218,6 +2218,10 @@ namespace RenveNex
                     return "";
                 }
 
+                // Both pipes are read while the tool runs, so a full pipe cannot stop it.
+                System.Threading.Tasks.Task<string> output = server_details.StandardOutput.ReadToEndAsync();
+                server_details.ErrorDataReceived += new DataReceivedEventHandler(server_details_ErrorDataReceivedExecuteEvsExe);
+                server_details.BeginErrorReadLine();
                 while (!server_details.HasExited)
                 {
 
@@ -2226,7 +2230,7 @@ namespace RenveNex
                     Application.DoEvents();
                 }
                     
-                string strOutput = server_details.StandardOutput.ReadToEnd();
+                string strOutput = output.Result;
                   
                 server_detailsStartInfo = null;
               
@@ -2289,6 +2293,10 @@ namespace RenveNex
                     return "";
                 }               
                    
+                // Both pipes are read while the tool runs, so a full pipe cannot stop it.
+                System.Threading.Tasks.Task<string> output = server_details.StandardOutput.ReadToEndAsync();
+                server_details.ErrorDataReceived += new DataReceivedEventHandler(server_details_ErrorDataReceivedExecuteEvsExe);
+                server_details.BeginErrorReadLine();
                 while (!server_details.HasExited)
                 {
 
@@ -2297,7 +2305,7 @@ namespace RenveNex
                     Application.DoEvents();
                 }
 
-                string strOutput = server_details.StandardOutput.ReadToEnd(); ;
+                string strOutput = output.Result;
                 server_detailsStartInfo = null;
                 try
                 {

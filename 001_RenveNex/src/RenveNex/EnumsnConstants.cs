@@ -62,7 +62,7 @@ namespace RenveNex
     public struct SHFILEINFO
     {
         public System.IntPtr hIcon;
-        public System.IntPtr iIcon;
+        public int iIcon;
         public uint dwAttributes;
         /// <summary>
         /// Fixed inline buffer of 260 characters; changing the size shifts every later field in the

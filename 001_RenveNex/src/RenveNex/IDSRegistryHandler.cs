@@ -66,7 +66,7 @@ namespace RenveNex
 				{
 					// If the RegistryKey exists I get its value
 					// or null is returned.
-					return (string) sk1.GetValue(KeyName);
+					using (sk1) return (string) sk1.GetValue(KeyName);
 
 				}
 				catch (Exception)
@@ -104,7 +104,7 @@ namespace RenveNex
 				{
 					// If the RegistryKey exists I get its value
 					// or null is returned.
-					return sk1.GetValue(KeyName).ToString();
+					using (sk1) return sk1.GetValue(KeyName).ToString();
 
 				}
 				catch (Exception)
@@ -133,9 +133,9 @@ namespace RenveNex
 				// I have to use CreateSubKey 
 				// (create or open it if already exits), 
 				// 'cause OpenSubKey open a subKey as read-only
-				Microsoft.Win32.RegistryKey sk1 = rk.CreateSubKey(subKey);
-				// Save the value
-				sk1.SetValue(KeyName, Value);
+				using (Microsoft.Win32.RegistryKey sk1 = rk.CreateSubKey(subKey))
+					// Save the value
+					sk1.SetValue(KeyName, Value);
 
 				return true;
 			}

@@ -132,9 +132,9 @@ namespace RenveNex
             }
             catch (Exception ex)
             {
-                // The error is matched on message text, so this status change happens only when
-                // the framework reports the failure in this exact English wording.
-                if (ex.Message.Contains("The remote name could not be resolved"))
+                // A failed name lookup is matched on the request's status, whatever the language
+                // of the framework's message.
+                if (ex is WebException && ((WebException)ex).Status == WebExceptionStatus.NameResolutionFailure)
                     EVSAPI.previousNetStatus = EVSAPI.PreviousNetStatus.NotConnected;
 
                 // Only the URL is traced, never the posted body, which may hold credentials.
@@ -226,9 +226,8 @@ namespace RenveNex
                     }
                 }
 
-                // This endpoint is plain http, so the email and content go over the wire
-                // unencrypted.
-                string strURL = "http://www.vendorsite.example/support/jsp/appl_err_rep.jsp";
+                // The endpoint is https, so the email and content go over the wire encrypted.
+                string strURL = "https://www.vendorsite.example/support/jsp/appl_err_rep.jsp";
                 WebRequest reqPost = WebRequest.Create(strURL);
                 reqPost.Method = "POST";
                 reqPost.PreAuthenticate = true;
@@ -1381,9 +1380,9 @@ namespace RenveNex
 
                 UriBuilder urlBuilder = new UriBuilder("https", dnssuffix);
                 string url = urlBuilder.ToString();
-                // UriBuilder output already ends with "/", so this path yields a double slash,
-                // while browseFolder below adds no leading slash.
-                url += "/evs/getAccountQuota";
+                // UriBuilder output already ends with "/", so the path is added without a leading
+                // slash, as browseFolder below does.
+                url += "evs/getAccountQuota";
                 WebRequest reqPost = WebRequest.Create(url);
                 reqPost.Method = "POST";
                 reqPost.PreAuthenticate = true;

@@ -145,6 +145,7 @@ namespace RenveNex
                     objNotifier.CloseClickable = true;
                     objNotifier.TitleClickable = false;
                     objNotifier.ContentClickable = false;
+                    objNotifier.NormalContentColor = Color.Black;
                     objNotifier.EnableSelectionRectangle = false;
 
                     objNotifier.KeepVisibleOnMousOver = true;
@@ -167,8 +168,8 @@ namespace RenveNex
             objNotifier.TitleClickable = true;
             objNotifier.ContentClickable = true;
            
-            // These colours stay on the shared plain notifier, so later messages on it keep the
-            // red and green text.
+            // These colours stay on the shared plain notifier until the plain and clickable
+            // popups set their own again.
             objNotifier.NormalContentColor = Color.Red;
             objNotifier.HoverContentColor = Color.Green;
             objNotifier.NormalTitleColor = Color.Red;
@@ -209,6 +210,8 @@ namespace RenveNex
             objNotifier.CloseClickable = true;
             objNotifier.TitleClickable = true;
             objNotifier.ContentClickable = true;
+            objNotifier.NormalContentColor = Color.Black;
+            objNotifier.HoverContentColor = Color.Blue;
 
             try
             {

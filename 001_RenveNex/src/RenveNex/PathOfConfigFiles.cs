@@ -80,20 +80,21 @@ namespace RenveNex
             return Application.StartupPath;
         }
         /// <summary>
-        /// Returns the cache file that stores the backup bandwidth status. When the first branch is
-        /// not taken, an autologin is tried; if it fails, the process exits with code -1 and the
-        /// empty-string return after it is never reached.
+        /// Returns the cache file that stores the backup bandwidth status. Without a user id an
+        /// autologin is tried, and the path is built for the user signed in; if it fails, the
+        /// process exits with code -1 and the empty-string return after it is never reached.
         /// </summary>
         public static string BackupBandwidthfilePath(string userId)
         {
-            if (userId != "" || userId != ConfigugrationKeys.NoFileorKey.ToString())
+            if (userId != "" && userId != ConfigugrationKeys.NoFileorKey.ToString())
                 return ApplicationdataFolder + userId + "\\" + PreferencesFunctionality.CommonValues.backupBW;
             else
             {
-                // On a successful autologin, LoggedIn is written as True for this user and traced
-                // before the path is built.
+                // On a successful autologin, LoggedIn is written as True for the user signed in
+                // and traced before the path is built.
                 if (EVSAPI.Autologin())
                 {
+                    userId = Credentials.userID;
                     ConfigurationReaderWriter.AuthorizationConfigurationReaderWriter.WriteLoggedIn(userId, "True");
                     TraceWriter.WriteCriticalTrace("LoggedIn status is now: True");
                     return ApplicationdataFolder + userId + "\\" + PreferencesFunctionality.CommonValues.backupBW;
@@ -110,7 +111,7 @@ namespace RenveNex
         /// </summary>
         public static string RestoreBandwidthfilePath(string userId)
         {
-            if (userId != "" || userId != ConfigugrationKeys.NoFileorKey.ToString())
+            if (userId != "" && userId != ConfigugrationKeys.NoFileorKey.ToString())
                 return ApplicationdataFolder + userId + "\\" + PreferencesFunctionality.CommonValues.restoreBW;
             else
             {
@@ -118,6 +119,7 @@ namespace RenveNex
                 // never reached.
                 if (EVSAPI.Autologin())
                 {
+                    userId = Credentials.userID;
                     ConfigurationReaderWriter.AuthorizationConfigurationReaderWriter.WriteLoggedIn(userId, "True");
                     TraceWriter.WriteCriticalTrace("LoggedIn status is now: True");
                     return ApplicationdataFolder + userId + "\\" + PreferencesFunctionality.CommonValues.restoreBW;

@@ -310,6 +310,7 @@ namespace RenveNex
                 if (IterateFormResume.Name == "FormOutofBoxMain")
                 {
                     IterateFormResume.Controls["lblResume"].Visible = false;
+                    IterateFormResume.Controls["lblSyncSetInfo"].Visible = true;
                 }
             }
 

@@ -36,6 +36,8 @@ namespace RenveNex
                 // cacls /E edits the existing ACL, /G grants the current user full control and /R
                 // revokes Everyone.
                 ExecuteCACLSCommand(fileNameWithFullPath);
+                // Read again, so the rules written back below keep the grant cacls just added.
+                fsecurity = fileInfo.GetAccessControl();
 
                 //Lets remove everyone from file access
                 string UserName = "EVERYONE";
@@ -120,7 +122,8 @@ namespace RenveNex
 					else
 					{
 					   SetDirectoryPermissions(DirectoryPath);
-				       DirectoryPath = DirectoryPath.Replace(DirectoryPath.Split(sepStr, StringSplitOptions.RemoveEmptyEntries)[DirectoryPath.Split(sepStr, StringSplitOptions.RemoveEmptyEntries).Length - 1] +"\\" ,"").Trim();
+				       // Only the last folder and its backslash are cut from the end.
+				       DirectoryPath = DirectoryPath.Remove(DirectoryPath.Length - DirectoryPath.Split(sepStr, StringSplitOptions.RemoveEmptyEntries)[DirectoryPath.Split(sepStr, StringSplitOptions.RemoveEmptyEntries).Length - 1].Length - 1).Trim();
 					}
 
 				}//End of while

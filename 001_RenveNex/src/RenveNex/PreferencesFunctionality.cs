@@ -148,10 +148,11 @@ namespace RenveNex
                 }
             }
             FrmPref prefForm = new FrmPref();
-            // ShowDialog blocks until the form closes, so the flag and the trace run after the
-            // form is closed.
-            prefForm.ShowDialog();
+            // ShowDialog blocks until the form closes, so the flag is set before it and cleared
+            // after it, and the trace runs after the form is closed.
             preferencesFormvisible = true;
+            prefForm.ShowDialog();
+            preferencesFormvisible = false;
             TraceWriter.WriteInformativeTrace("Preferences form displayed");
         }
         #endregion
@@ -950,7 +951,7 @@ namespace RenveNex
                 }
                 else
                 {
-                    SaveProxySettings(CommonValues.Manual, textBoxserver, textBoxPort.Trim(), checkBoxrequirepassword, EncryptionDecryption.Encrypt(textBoxusername.Trim()), textBoxpassword.Trim());
+                    SaveProxySettings(CommonValues.Manual, textBoxserver.Trim(), textBoxPort.Trim(), checkBoxrequirepassword, EncryptionDecryption.Encrypt(textBoxusername.Trim()), textBoxpassword.Trim());
                 }
             }
             else
@@ -1147,8 +1148,8 @@ namespace RenveNex
 
         private void ConfigurationBackup(string configurationfilepath, string backupFile)
         {
-            // This loop exits only once the backup file no longer exists. A file that can never be
-            // deleted keeps it running. From the 100th failure on, each further failure is traced.
+            // This loop exits once the backup file no longer exists, or at the 100th failed
+            // delete, which is traced; the copy below then overwrites the file if it can.
             int cntr = 0;
             while (true)
             {
@@ -1163,6 +1164,7 @@ namespace RenveNex
                         if (++cntr >= 100)
                         {
                             TraceWriter.WriteFailureTrace(@"### Backup file deletion failed for : " + Path.GetFileName(backupFile) + @" Loop: " + cntr + Environment.NewLine + @"Exception: " + e.Message + Environment.NewLine + e.StackTrace);
+                            break;
                         }
                     }
                 }

@@ -70,7 +70,7 @@ namespace RenveNex
         /// <param name="DestPath"></param>
         public static bool Find(List<string> DeltedList, string DestPath)
         {
-            // Always returns false, whether items were restored or an exception was logged.
+            // Returns true once the bin was searched, false when an exception was logged.
             RecyleBin RB = new RecyleBin();
             string StrUserID = ConfigurationReaderWriter.CommonSettingsConfigurationReaderWriter.GetUserID();
             string StrExploreFolder = ConfigurationReaderWriter.PersonalSettingsConfigurationReaderWriter.GetBrivedorExplorerPath(StrUserID);
@@ -158,7 +158,7 @@ namespace RenveNex
 
                 RB = null;
                 RBARItems = null;
-                return false;
+                return true;
 
             }
             catch (Exception ex)
@@ -193,6 +193,7 @@ namespace RenveNex
                 proc.Start();
                 // Reading all output blocks until the command closes its output.
                 string result = proc.StandardOutput.ReadToEnd();
+                proc.Close();
                 TraceWriter.WriteInformativeTrace("Result is : " + result);
                 
             }
