@@ -1708,10 +1708,9 @@ namespace RenveNex
                             try
                             {
                                 // Only a path naming OFTB.config is restored from backup, and
-                                // without a backup it is deleted. The
-                                // restore always writes to OFTBXmlPath(userId), which callers
-                                // through OFTBSingleFileStatusDelete also pass as
-                                // Configurationfilepath.
+                                // without a backup it is deleted. The restore always writes to
+                                // OFTBXmlPath(userId), which callers through
+                                // OFTBSingleFileStatusDelete also pass as Configurationfilepath.
                                 if (Configurationfilepath.Contains(@"\OFTB.config"))
                                 {
                                     string backupFile = PathOfConfigFiles.ApplicationdataFolder + userId + "\\OFTB.config.bak";
