@@ -41,7 +41,7 @@ namespace RenveNex.Tests
         }
 
         [Fact]
-        public void DamagedListsWithoutABackupAreMadeAfreshWhenAnEntryIsRemoved()
+        public void DamagedListsWithoutABackupAreMadeAfreshAndAnUnsavableOneIsGivenUp()
         {
             StubStore account = TrayTests.StartTray();
             string serverList = PathOfConfigFiles.SelectiveSyncServerListXmlPath(account.User).Replace('\\', '/');
@@ -61,6 +61,11 @@ namespace RenveNex.Tests
             Assert.Empty(lists.GetServerFullList(account.User));
             Assert.Empty(lists.GetUncheckedFullList(account.User));
             Assert.Empty(ConfigurationReaderWriter.OFTBReaderWriter.GetOFTBFullList(account.User));
+
+            File.Delete(serverList);
+            Directory.CreateDirectory(serverList);
+            Ends(() => lists.RemoveSingleEntryFromServerXML(account.User, "docs"));
+            Directory.Delete(serverList);
         }
     }
 }
