@@ -159,7 +159,7 @@ namespace RenveNex
                     {
                         Application.DoEvents();
                         Thread.Sleep(10);
-                        if ((string)frm.Name == "FormOutofBoxMain")
+                        if (frm.Name == "FormOutofBoxMain")
                         {
                             frm.BringToFront();
                             break;
@@ -182,7 +182,7 @@ namespace RenveNex
                         {
                             Application.DoEvents();
                             Thread.Sleep(10);
-                            if ((string)frm.Name == "FormOutofBoxMain")
+                            if (frm.Name == "FormOutofBoxMain")
                             {
                                 frm.BringToFront();
                                 break;

@@ -41,7 +41,7 @@ namespace RenveNex
                 // ssfBITBUCKET value for recycle bin contents is 10
                 // http://msdn.microsoft.com/en-us/library/bb774096(VS.85).aspx
 
-                Shell32.Folder objshellfolder = objshell.NameSpace((object)10);
+                Shell32.Folder objshellfolder = objshell.NameSpace(10);
 
                 // Iterate throug each item in recycle bin
                 foreach (Shell32.FolderItem2 rbfiles in objshellfolder.Items())
