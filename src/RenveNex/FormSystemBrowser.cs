@@ -571,7 +571,7 @@ namespace RenveNex
             {
                 Cursor = Cursors.SizeAll;
                 ReleaseCapture();
-                SendMessage(this.Handle, WM_NCLBUTTONDOWN, 0x2, 0);
+                SendMessage(this.Handle, WM_NCLBUTTONDOWN, HT_CAPTION, 0);
                 Cursor = Cursors.Default;
 
             }
