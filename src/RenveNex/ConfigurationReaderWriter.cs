@@ -1165,8 +1165,7 @@ namespace RenveNex
             private static string SingleStatusReadFromUncheckedXMLListWhereAndWhat(string userId, string keyFilePath)
             {
                 string unSelectedconfigurationfilePath = PathOfConfigFiles.SelectiveSyncUnselectedListXmlPath(userId);
-                string valStatus = MainReaderWriterofConfigurationFiles.Read(unSelectedconfigurationfilePath, keyFilePath);
-                return valStatus;
+                return MainReaderWriterofConfigurationFiles.Read(unSelectedconfigurationfilePath, keyFilePath);
             }
 
             /// <summary>
@@ -1800,8 +1799,7 @@ namespace RenveNex
             private static string OFTBSingleFileStatusReadWhereAndWhat(string userId, string keyFilePath)
             {
                 string configurationFilePath = PathOfConfigFiles.OFTBXmlPath(userId);
-                string valStatus = MainReaderWriterofConfigurationFiles.Read(configurationFilePath, keyFilePath);
-                return valStatus;
+                return MainReaderWriterofConfigurationFiles.Read(configurationFilePath, keyFilePath);
             }
             private static List<string> OFTBFullListWhereAndWhat(string userId)
             {

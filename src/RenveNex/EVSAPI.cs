@@ -1481,8 +1481,7 @@ namespace RenveNex
                 TraceWriter.WriteInformativeTrace("OutputResult of validate CLU: " + OutputResult);
             }
 
-            string retEnc =   CheckEncryptionReturnVal(OutputResult);
-            return retEnc;
+            return CheckEncryptionReturnVal(OutputResult);
 
         }
 
@@ -2421,8 +2420,7 @@ namespace RenveNex
         {
             string param = " --xml-output --encode --password-file=" + ConfigurationReaderWriter.AuthorizationConfigurationReaderWriter.GetEncryptedPassword(Credentials.userID) + " --port=" + Credentials.PortNumber.ToString() + " --get-quota " + Credentials.userID + "@" + ConfigurationReaderWriter.AuthorizationConfigurationReaderWriter.GetServer(Credentials.userID) + "::ibackup/";
             string Output = ExecuteEvsExe(Credentials.userID, Credentials.password, param);
-            double strMaxQuota = OutPutXMLGetQuota(Output);
-            return strMaxQuota;
+            return OutPutXMLGetQuota(Output);
         }
         public static void OutPutXMLGetLatestQuotaFromRest(string output)
         {
@@ -2503,8 +2501,7 @@ namespace RenveNex
                         string strQuota = docGetQuota.SelectNodes("//tree")[0].Attributes["usedquota"].Value.Trim();
                         try
                         {
-                            double dblVal = Convert.ToDouble(strQuota);
-                            return dblVal;
+                            return Convert.ToDouble(strQuota);
                         }
                         catch (Exception e)
                         {

@@ -1168,8 +1168,7 @@ namespace RenveNex
                 {
                     // If the first disk reports no Signature, ToString on null throws, and the
                     // fallback id is returned.
-                    string strSignature = mo["Signature"].ToString();
-                    return strSignature;
+                    return mo["Signature"].ToString();
                 }
 
                 return "";
