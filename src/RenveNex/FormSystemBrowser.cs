@@ -127,7 +127,7 @@ namespace RenveNex
             if (folderBrowser._tree.CurrentNode.IsSelected)
             {
                 if (folderBrowser._tree.CurrentNode.Tag.ToString() == "My Computer" ||
-                    folderBrowser._tree.CurrentNode.Tag.ToString() == "Computer")
+                    folderBrowser._tree.CurrentNode.Tag.ToString() == FolderBrowserModel.ComputerNodeName)
                 {
                     // Only the top-level computer node is refused; a computer node whose parent
                     // has a Tag is let through.
