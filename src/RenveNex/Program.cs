@@ -144,16 +144,16 @@ namespace RenveNex
     {
         public EntryClass()
         {
-            ClassEntry tmpclassEntry = new ClassEntry("");
+            new ClassEntry("");
         }
         public EntryClass(string args)
         {
-            ClassEntry tmpclassEntry = new ClassEntry(args);
+            new ClassEntry(args);
         }
 
         public EntryClass(string[] args)
         {
-            ClassEntry tmpclassEntry = new ClassEntry(args);
+            new ClassEntry(args);
         }
     }
 }
