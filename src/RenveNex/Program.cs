@@ -88,13 +88,13 @@ namespace RenveNex
                             // Every other process with this name is ended. The current one is
                             // skipped by comparing Ids.
                             Process[] processes = Process.GetProcessesByName("RenveNex");
-                            for (int i = 0; (i < processes.Length); i++)
+                            for (int i = 0; i < processes.Length; i++)
                             {
-                                if (Process.GetCurrentProcess().Id != (processes[i]).Id)
+                                if (Process.GetCurrentProcess().Id != processes[i].Id)
                                 {
                                     try
                                     {
-                                        (processes[i]).Kill();
+                                        processes[i].Kill();
                                     }
                                     catch (Exception)
                                     {
@@ -103,10 +103,10 @@ namespace RenveNex
 
                                     // Polling until exit, with DoEvents, keeps the message queue
                                     // serviced while the killed process shuts down.
-                                    while (!(processes[i]).HasExited)
+                                    while (!processes[i].HasExited)
                                     {
                                         Thread.Sleep(10);
-                                        (processes[i]).Refresh();
+                                        processes[i].Refresh();
                                         Application.DoEvents();
                                     }
                                 }
@@ -128,7 +128,7 @@ namespace RenveNex
         private static void Program_UnhandledException(object sender, UnhandledExceptionEventArgs e)
         {
             // The cast assumes the thrown object is an Exception.
-            TraceWriter.WriteFailureTrace("### Program_UnhandledException ### :" + ((Exception)(e.ExceptionObject)).Message + Environment.NewLine + ((Exception)(e.ExceptionObject)).StackTrace);
+            TraceWriter.WriteFailureTrace("### Program_UnhandledException ### :" + ((Exception)e.ExceptionObject).Message + Environment.NewLine + ((Exception)e.ExceptionObject).StackTrace);
         }
 
         private static void Application_ThreadException(object sender, ThreadExceptionEventArgs e)
